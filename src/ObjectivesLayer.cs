@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour.
+/// </summary>
+public class ObjectivesLayer : MonoBehaviour
+{
+	private void Awake ()
+	{
+		
+	}
+}
