@@ -1,5 +1,4 @@
 using DG.Tweening;
-using I2.Loc;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,0 +1,13 @@
+/// <summary>
+/// Events sent through Messager.
+/// </summary>
+public enum GameEvent
+{
+    SkipThisLevel,
+    SkipClose,
+    FinishGame,
+    OpenMap,
+    OpenBuyLevelPage,
+    UpdatePanel,
+    UpdateMap
+}

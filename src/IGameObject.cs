@@ -1,0 +1,7 @@
+/// <summary>
+/// A level object with its own id.
+/// </summary>
+public interface IGameObject
+{
+    int getInstanceID();
+}
