@@ -40,13 +40,9 @@ public abstract class BaseModifier {
 	/// <param name="secondsElapsed">Seconds elapsed since last iteration</param>
 	public void onUpdate(float secondsElapsed)
 	{
-		// Elapsed time is added here and again further down, so each call moves the modifier
-		// forward by twice secondsElapsed.
-		this.secondsElapsed+=secondsElapsed;
 		if(!finished)
 		{
-			// Initial value and start notice fire only while elapsed is exactly zero, that is when
-			// the first call passes 0 seconds.
+			// Initial value and start notice fire on the first call, while nothing has elapsed yet.
 			if(this.secondsElapsed==0)
 			{
 				onManagedInitialize();

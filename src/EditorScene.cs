@@ -17,7 +17,7 @@ public class EditorScene : MonoBehaviour
         // Must run before LoadScene so worldID is set. A missing file or a non-integer attribute
         // throws, and no scene is opened.
         loadBackgroundID();
-        SceneManager.LoadScene(3);
+        SceneManager.LoadScene(2);
     }
 
     void loadBackgroundID()

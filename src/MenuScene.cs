@@ -210,8 +210,8 @@ public class MenuScene : BaseScene
 
    public void forceLanguagesWindowDisplayed()
    {
-      this.forceLanguagesDisplayed = false;
-      this.setLanguagesBarDisplayed(false);
+      this.forceLanguagesDisplayed = true;
+      this.setLanguagesBarDisplayed(true);
    }
    
    /// <summary>
@@ -555,12 +555,11 @@ public class MenuScene : BaseScene
    }
 
    /// <summary>
-   /// The window object is always deactivated here; only the flag and the play collider follow the
-   /// argument.
+   /// The play collider is disabled while the exit window shows.
    /// </summary>
    private void setExitWindowVisible(bool visible)
    {
-      this.exitWindow.SetActive(false);
+      this.exitWindow.SetActive(visible);
       this.exitVisible = visible;
       this.playButtonCollider.enabled = !visible;
    }

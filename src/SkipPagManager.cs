@@ -49,10 +49,8 @@ public class SkipPagManager : MonoBehaviour
         }
         m_Page.SetActive(true);
         m_ClosePage.SetActive(false);
-
-        m_ClosePage.SetActive(true);
-
-        UnityCallSDK.Instance.SkipPageAd();
+        // The close button shows after 2000 ms, as on the sibling pages.
+        mCloseTimer = TimerScheduler.AddTimer(2000, 0, DelayToShowCloseButton);
     }
 
 
