@@ -401,6 +401,14 @@ public class MenuScene : BaseScene
                case "sound":
                   this.handleSoundButton();
                   break;
+
+               case "settings":
+                  this.handleSettingsButton();
+                  break;
+
+               case "credits":
+                  this.handleCreditsButton();
+                  break;
                
                case "about":
                   m_AboutPanel.SetActive(true);

@@ -16,10 +16,11 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly Dictionary<string, string> sceneNames = new Dictionary<string, string>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static int buildDepth;
         internal static bool buildingAsset;
-        static Action pendingScene;
+        static string pendingScene;
 
         /// <summary>Called once a frame after LateUpdate (the tween package hooks in here).</summary>
         internal static event Action lateFrame;
@@ -43,10 +44,22 @@ namespace UnityEngine
 
         // ---- what the host calls ----
 
-        public static void RegisterScene(int buildIndex, string name, Action build)
+        /// <summary>The scene loaded last, by the name it was registered with.</summary>
+        public static string sceneName { get; private set; }
+
+        /// <summary>Every object of the scene, and those kept across loads, in the order made.</summary>
+        public static IEnumerable<GameObject> objects => sceneObjects.ToArray();
+
+        /// <summary>A scene the game loads by name, and by build index where it has one.</summary>
+        public static void RegisterScene(string name, Action build, int buildIndex = -1)
         {
-            scenes[buildIndex.ToString()] = build;
             scenes[name] = build;
+            sceneNames[name] = name;
+            if (buildIndex >= 0)
+            {
+                scenes[buildIndex.ToString()] = build;
+                sceneNames[buildIndex.ToString()] = name;
+            }
         }
 
         /// <summary>Builds a prefab (kept out of the scene, never run) that Resources.Load finds by path.</summary>
@@ -76,6 +89,7 @@ namespace UnityEngine
             {
                 if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
             }
+            sceneName = sceneNames[scene];
             Build(scenes[scene]);
         }
 
@@ -126,13 +140,9 @@ namespace UnityEngine
             destroyQueue.Clear();
             if (pendingScene != null)
             {
-                Action scene = pendingScene;
+                string scene = pendingScene;
                 pendingScene = null;
-                foreach (GameObject go in sceneObjects.ToArray())
-                {
-                    if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
-                }
-                Build(scene);
+                LoadScene(scene);
             }
         }
 
@@ -146,7 +156,8 @@ namespace UnityEngine
 
         internal static void RequestScene(string scene)
         {
-            if (!scenes.TryGetValue(scene, out pendingScene)) Debug.LogError("Scene '" + scene + "' is not registered");
+            if (scenes.ContainsKey(scene)) pendingScene = scene;
+            else Debug.LogError("Scene '" + scene + "' is not registered");
         }
 
         // ---- objects ----
