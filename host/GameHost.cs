@@ -111,8 +111,8 @@ public class GameHost
     }
 
     /// <summary>
-    /// A screen point given as "x y", or the centre of the named collider, moved by "dx dy" world
-    /// units where they follow the name.
+    /// A screen point given as "x y", or the centre of the named collider (an enabled one first),
+    /// moved by "dx dy" world units where they follow the name.
     /// </summary>
     static Vector2 ScreenPoint(string[] args)
     {
@@ -124,8 +124,9 @@ public class GameHost
         Collider2D target = Engine.objects
             .Where(o => o.activeInHierarchy && (o.name == args[0] || o.name == args[0] + "(Clone)"))
             .Select(o => o.GetComponent<Collider2D>())
-            .Where(c => c != null && c.enabled)
-            .OrderBy(c => c.transform.position.z)
+            .Where(c => c != null)
+            .OrderBy(c => !c.enabled)
+            .ThenBy(c => c.transform.position.z)
             .FirstOrDefault();
         if (target == null)
         {
