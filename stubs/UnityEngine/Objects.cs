@@ -199,9 +199,21 @@ namespace UnityEngine
         }
 
         /// <summary>Keeps the world position, rotation and scale, as setting parent does.</summary>
-        public void SetParent(Transform newParent)
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
+
+        /// <summary>Without worldPositionStays the local values are kept instead.</summary>
+        public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform) return;
+            if (!worldPositionStays)
+            {
+                bool wasActiveHere = go.activeInHierarchy;
+                parentTransform?.children.Remove(this);
+                parentTransform = newParent;
+                newParent?.children.Add(this);
+                if (wasActiveHere != go.activeInHierarchy) Engine.OnHierarchyActiveChanged(go);
+                return;
+            }
             bool wasActive = go.activeInHierarchy;
             Vector3 pos = position;
             Quaternion rot = rotation;
