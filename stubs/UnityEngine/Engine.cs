@@ -109,6 +109,7 @@ namespace UnityEngine
             Input.Reset();
             AudioListener.pause = false;
             Application.persistentDataPath = persistentDataPath;
+            Application.isEditor = false;
             PlayerPrefs.Load();
             UnityCallSDK.Reset();
         }
