@@ -60,7 +60,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 3.6f;
-        public bool orthographic { get; set; } = true;
         public Color backgroundColor { get; set; }
 
         float halfWidth => orthographicSize * Screen.width / Screen.height;
@@ -199,8 +198,6 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
         public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
-        public bool isKinematic { get; set; }
         public RigidbodyType2D bodyType { get; set; }
         public RigidbodySleepMode2D sleepMode { get; set; }
         public Vector2 centerOfMass { get; set; }
@@ -228,12 +225,6 @@ namespace UnityEngine
         public float maxMotorTorque { get; set; }
     }
 
-    public struct JointAngleLimits2D
-    {
-        public float min { get; set; }
-        public float max { get; set; }
-    }
-
     public struct JointTranslationLimits2D
     {
         public float min { get; set; }
@@ -257,8 +248,6 @@ namespace UnityEngine
         public JointMotor2D motor { get; set; }
         public bool useMotor { get; set; }
         public bool useLimits { get; set; }
-        public JointAngleLimits2D limits { get; set; }
-        public float jointAngle { get; set; }
     }
 
     public class WheelJoint2D : AnchoredJoint2D
@@ -270,8 +259,6 @@ namespace UnityEngine
     public class SliderJoint2D : AnchoredJoint2D
     {
         public JointMotor2D motor { get; set; }
-        public bool useMotor { get; set; }
-        public bool useLimits { get; set; }
         public JointTranslationLimits2D limits { get; set; }
         public float jointTranslation { get; set; }
     }
