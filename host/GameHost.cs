@@ -144,7 +144,7 @@ public class GameHost
     {
         string[] parts = binding.Split('.');
         Component target = Engine.objects
-            .SelectMany(o => new[] { o.GetComponent(parts[0]) })
+            .Select(o => o.GetComponent(parts[0]))
             .FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no " + parts[0] + " in the scene");
         target.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public).Invoke(target, null);
