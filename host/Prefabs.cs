@@ -28,49 +28,43 @@ static class Prefabs
         });
     }
 
-    /// <summary>A vehicle body (the root's first child) with its wheel joints.</summary>
-    static GameObject Body(string prefabName, string bodyName, out GameObject body, out WheelJoint2D wheel1, out WheelJoint2D wheel2)
+    /// <summary>A vehicle: its script on the body (the root's first child), with two wheel joints.</summary>
+    static T Vehicle<T>(string prefabName, string bodyName, out GameObject root) where T : BaseWheeledVehicle
     {
-        GameObject root = Make.Obj(prefabName);
-        body = Make.Obj(bodyName, root.transform);
+        root = Make.Obj(prefabName);
+        GameObject body = Make.Obj(bodyName, root.transform);
         Make.Sprite(body, 2.4f, 1.2f);
         Make.Box(body, 2.4f, 1.2f);
         body.AddComponent<Rigidbody2D>();
-        wheel1 = body.AddComponent<WheelJoint2D>();
-        wheel2 = body.AddComponent<WheelJoint2D>();
-        return root;
+        T vehicle = body.AddComponent<T>();
+        vehicle.chaseTarget = body.transform;
+        vehicle.engineAudioClip = new AudioClip { name = "engine" };
+        vehicle.wheel1 = body.AddComponent<WheelJoint2D>();
+        vehicle.wheel2 = body.AddComponent<WheelJoint2D>();
+        return vehicle;
     }
 
     static GameObject Excavator(string prefabName)
     {
-        GameObject root = Body(prefabName, "excavator", out GameObject body, out WheelJoint2D wheel1, out WheelJoint2D wheel2);
-        var excavator = body.AddComponent<Excavator>();
-        excavator.chaseTarget = body.transform;
-        excavator.engineAudioClip = new AudioClip { name = "engine" };
-        excavator.wheel1 = wheel1;
-        excavator.wheel2 = wheel2;
-        excavator.wheel3 = body.AddComponent<WheelJoint2D>();
-        excavator.wheel4 = body.AddComponent<WheelJoint2D>();
-        excavator.armJoint1 = Make.Obj("arm1", body.transform, 0.8f, 0.8f).AddComponent<HingeJoint2D>();
-        excavator.armJoint2 = Make.Obj("arm2", body.transform, 1.4f, 1.0f).AddComponent<HingeJoint2D>();
-        excavator.armJoint3 = Make.Obj("bucket", body.transform, 1.8f, 0.6f).AddComponent<HingeJoint2D>();
-        excavator.armAudioSource = Make.Audio(body);
+        var excavator = Vehicle<Excavator>(prefabName, "excavator", out GameObject root);
+        Transform body = excavator.transform;
+        excavator.wheel3 = excavator.gameObject.AddComponent<WheelJoint2D>();
+        excavator.wheel4 = excavator.gameObject.AddComponent<WheelJoint2D>();
+        excavator.armJoint1 = Make.Obj("arm1", body, 0.8f, 0.8f).AddComponent<HingeJoint2D>();
+        excavator.armJoint2 = Make.Obj("arm2", body, 1.4f, 1.0f).AddComponent<HingeJoint2D>();
+        excavator.armJoint3 = Make.Obj("bucket", body, 1.8f, 0.6f).AddComponent<HingeJoint2D>();
+        excavator.armAudioSource = Make.Audio(excavator.gameObject);
         return root;
     }
 
     static GameObject DumpTruck(string prefabName)
     {
-        GameObject root = Body(prefabName, "dumpTruck", out GameObject body, out WheelJoint2D wheel1, out WheelJoint2D wheel2);
-        var truck = body.AddComponent<DumpTruck>();
-        truck.chaseTarget = body.transform;
-        truck.engineAudioClip = new AudioClip { name = "engine" };
-        truck.wheel1 = wheel1;
-        truck.wheel2 = wheel2;
-        GameObject tipper = Make.Obj("tipper", body.transform, -0.3f, 0.7f);
+        var truck = Vehicle<DumpTruck>(prefabName, "dumpTruck", out GameObject root);
+        GameObject tipper = Make.Obj("tipper", truck.transform, -0.3f, 0.7f);
         truck.loadablePartRenderer = Make.Sprite(tipper, 1.6f, 0.4f);
         truck.armJoint1 = tipper.AddComponent<HingeJoint2D>();
-        truck.armAudioSource = Make.Audio(body);
-        GameObject sensor = Make.Obj("loadSensor", body.transform, -0.3f, 0.9f);
+        truck.armAudioSource = Make.Audio(truck.gameObject);
+        GameObject sensor = Make.Obj("loadSensor", truck.transform, -0.3f, 0.9f);
         Make.Box(sensor, 1.6f, 0.4f).isTrigger = true;
         truck.loadSensor = sensor.AddComponent<VehicleLoadSensor>();
         truck.loadSensor.parentVehicle = truck;
