@@ -62,7 +62,10 @@ public class GameHost
                 Engine.Run(float.Parse(args[0]));
                 break;
             case "button":
-                PressButton(args[0]);
+                foreach (string binding in args)
+                {
+                    PressButton(binding);
+                }
                 Settle();
                 break;
             case "place":
@@ -139,7 +142,7 @@ public class GameHost
         Engine.objects.FirstOrDefault(o => o.activeInHierarchy && (o.name == name || o.name == name + "(Clone)"))
         ?? throw new ArgumentException("no active object named " + name);
 
-    /// <summary>A UI button bound in the scene to a public method, as "Class.Method".</summary>
+    /// <summary>A UI button's listener: a public method bound in the scene, as "Class.Method".</summary>
     static void PressButton(string binding)
     {
         string[] parts = binding.Split('.');
@@ -147,7 +150,9 @@ public class GameHost
             .Select(o => o.GetComponent(parts[0]))
             .FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no " + parts[0] + " in the scene");
-        target.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public).Invoke(target, null);
+        MethodInfo method = target.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public)
+            ?? throw new ArgumentException("no " + binding + " in the scene");
+        method.Invoke(target, null);
     }
 
     /// <summary>Prints the scene, the texts on screen and the clickable objects.</summary>

@@ -166,14 +166,16 @@ public class LevelTests
     }
 
     [Fact]
-    public void DoublingTheCoinsByVideoHidesTheDoubleButton()
+    public void DoublingTheCoinsByVideoGivesTheRewardAgainAndHidesTheDoubleButton()
     {
         var run = Level();
         CompleteLevel1(run);
         run.Do("tap continue");
         Assert.True(Result.m_double.activeSelf);
+        int reward = int.Parse(Result.m_GoldNum.text.Substring(2));
         run.Do("tap double");
         Assert.False(Result.m_double.activeSelf);
+        Assert.Equal(2 * reward, PlayerPrefs.GetInt(PlayerPrefsIDS.GoldCount));
     }
 
     [Fact]

@@ -163,4 +163,19 @@ public class MapTests
         Assert.False(GameRun.Named("cityResPage").activeSelf);
         Assert.Equal("领取成功，金币+2000", GameRun.Named("dialogText").GetComponent<UnityEngine.UI.Text>().text);
     }
+
+    [Fact]
+    public void ClosingTheGoldSkipOrCityPageBringsTheWorldsBack()
+    {
+        var run = new GameRun("map");
+        foreach (string page in new[] { "BuyNextLevel|GoldSkipController.ClosePage", "CityResources|CityResPageController.CloseResPage" })
+        {
+            string[] parts = page.Split('|');
+            run.Do("tap " + parts[0], "wait 2.1");
+            Assert.False(GameRun.Named("worldsLayer").activeSelf);
+            run.Do("button " + parts[1] + " MapScene.hideLevelSelectionWindow");
+            Assert.True(GameRun.Named("worldsLayer").activeSelf);
+            Assert.True(GameRun.Find<MapScene>().backButton.activeSelf);
+        }
+    }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the publisher's ad SDK bridge (UnityCallSDK, ADsID). It shows no ad and logs each
-// call; a rewarded video counts as watched and runs its callback. U3dCallSDKReturnString answers
-// what a run has set with SetReturnString, "0" otherwise. The static flags are plain fields.
+// call; a rewarded video counts as watched and runs its callback. The doubling video adds the
+// reward kept in m_RewardCount to the saved coins (the game's PlayerPrefsIDS.GoldCount) before its
+// callback, as the SDK side does. U3dCallSDKReturnString answers what a run has set with
+// SetReturnString, "0" otherwise. The static flags are plain fields.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -69,7 +71,11 @@ public class UnityCallSDK
     public void TryNextLevel(Action onWatched) => Rewarded("TryNextLevel", onWatched);
     public void UnLockBonusLevel(Action onWatched) => Rewarded("UnLockBonusLevel", onWatched);
     public void UnlockNextLevel(Action onWatched) => Rewarded("UnlockNextLevel", onWatched);
-    public void VideoDoubleCoin(Action onWatched) => Rewarded("VideoDoubleCoin", onWatched);
+    public void VideoDoubleCoin(Action onWatched) => Rewarded("VideoDoubleCoin", () =>
+    {
+        PlayerPrefs.SetInt("GoldCount", PlayerPrefs.GetInt("GoldCount") + m_RewardCount);
+        onWatched();
+    });
     public void VideoGetCityResource(Action onWatched) => Rewarded("VideoGetCityResource", onWatched);
     public void VideoUnlockMap(Action onWatched) => Rewarded("VideoUnlockMap", onWatched);
 }
