@@ -76,6 +76,24 @@ public class GameHost
                 Named(args[0]).SendMessage("OnCollisionEnter2D", new Collision2D(Named(args[1]), new Vector2(float.Parse(args[2]), 0)));
                 Settle();
                 break;
+            case "enter":
+                Named(args[0]).SendMessage("OnTriggerEnter2D", ColliderOf(args[1]));
+                Settle();
+                break;
+            case "exit":
+                Named(args[0]).SendMessage("OnTriggerExit2D", ColliderOf(args[1]));
+                Settle();
+                break;
+            case "stay":
+                Stay(Named(args[0]), Named(args[1]), float.Parse(args[2]));
+                break;
+            case "spray":
+                Spray(Named(args[0]), Named(args[1]).GetComponent<ParticleSystem>(), int.Parse(args[2]));
+                break;
+            case "push":
+                Named(args[0]).GetComponent<SliderJoint2D>().jointTranslation = float.Parse(args[1]);
+                Settle();
+                break;
             case "show":
                 Show();
                 break;
@@ -141,6 +159,36 @@ public class GameHost
     static GameObject Named(string name) =>
         Engine.objects.FirstOrDefault(o => o.activeInHierarchy && (o.name == name || o.name == name + "(Clone)"))
         ?? throw new ArgumentException("no active object named " + name);
+
+    static Collider2D ColliderOf(string name) =>
+        Named(name).GetComponent<Collider2D>() ?? throw new ArgumentException("no collider on " + name);
+
+    /// <summary>A collision that stays for some seconds, reported every frame, then ends.</summary>
+    static void Stay(GameObject target, GameObject other, float seconds)
+    {
+        var contact = new Collision2D(other, Vector2.zero);
+        for (float t = 0; t < seconds; t += Time.frameStep)
+        {
+            target.SendMessage("OnCollisionStay2D", contact);
+            Engine.Frame();
+        }
+        target.SendMessage("OnCollisionExit2D", contact);
+        Settle();
+    }
+
+    /// <summary>Particles of a system hitting a target, one a frame, while the system emits.</summary>
+    static void Spray(GameObject target, ParticleSystem particles, int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            if (particles.emission.enabled)
+            {
+                target.SendMessage("OnParticleCollision", particles.gameObject);
+            }
+            Engine.Frame();
+        }
+        Settle();
+    }
 
     /// <summary>A UI button's listener: a public method bound in the scene, as "Class.Method".</summary>
     static void PressButton(string binding)

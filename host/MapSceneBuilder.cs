@@ -87,7 +87,7 @@ static class MapSceneBuilder
         GameObject go = Make.Obj("levelSelectionWindow", camera, 0, 0, 10);
         var window = go.AddComponent<LevelSelectionWindow>();
         window.closeText = Make.Tmp("closeText", go.transform, 0, 3.0f);
-        Make.Button("close", go.transform, 5.5f, 3.0f);
+        Make.Button("close", go.transform, -5.6f, 3.0f);
 
         window.layerLevels = Make.Obj("layerLevels", go.transform);
         window.levelIconObjects = new System.Collections.Generic.List<GameObject>();

@@ -5,12 +5,20 @@ using Xunit;
 
 public class LevelTests
 {
-    /// <summary>Level 1 started from its tile, the objectives window and the tutorial closed.</summary>
+    /// <summary>A level of the first two worlds started from its tile, the objectives window and the tutorial closed.</summary>
     public static GameRun Level(int level = 1)
     {
         var run = new GameRun("map");
-        GameManager.getInstance.world1MaxUnlockedLevel = level;
-        run.Do("tap mountains", "tap level" + level, "wait 1.5");
+        if (level > 24)
+        {
+            GameManager.getInstance.world2MaxUnlockedLevel = level - 24;
+            run.Do("tap docks", "tap level" + (level - 24), "wait 1.5");
+        }
+        else
+        {
+            GameManager.getInstance.world1MaxUnlockedLevel = level;
+            run.Do("tap mountains", "tap level" + level, "wait 1.5");
+        }
         CloseWindows(run);
         return run;
     }
@@ -79,6 +87,31 @@ public class LevelTests
         run.Do("tap back", "wait 1.5");
         Assert.Equal("2", GameManager.getInstance.levelToLoad);
         Assert.NotNull(GameRun.Named("box"));
+    }
+
+    [Fact]
+    public void EveryLevelTheMapOffersHasItsFile()
+    {
+        var run = new GameRun("map");
+        GameManager manager = GameManager.getInstance;
+        manager.world1MaxUnlockedLevel = manager.world2MaxUnlockedLevel = manager.world3MaxUnlockedLevel = manager.world4MaxUnlockedLevel =
+            manager.world5MaxUnlockedLevel = manager.world6MaxUnlockedLevel = manager.world7MaxUnlockedLevel = 24;
+        var offered = new System.Collections.Generic.HashSet<string>();
+        foreach (string world in new[] { "mountains", "docks", "city", "snowland", "forest", "premium", "hard" })
+        {
+            run.Do("tap " + world);
+            for (int i = 1; i <= 24; i++)
+            {
+                offered.Add(GameRun.Named("level" + i).GetComponent<LevelIcon>().number.text);
+            }
+            run.Do("tap close");
+        }
+        for (int i = 1; i <= 3; i++)
+        {
+            offered.Add(GameRun.Named("bonus" + i).GetComponent<BonusLevelIcon>().levelID.ToString());
+        }
+        Assert.Equal(7 * 24 + 3, offered.Count);
+        Assert.All(offered, id => Assert.True(Resources.Load("levels/" + id) != null, "no file for level " + id));
     }
 
     [Fact]
