@@ -77,11 +77,8 @@ public class GameHost
                 Settle();
                 break;
             case "enter":
-                Named(args[0]).SendMessage("OnTriggerEnter2D", ColliderOf(args[1]));
-                Settle();
-                break;
             case "exit":
-                Named(args[0]).SendMessage("OnTriggerExit2D", ColliderOf(args[1]));
+                Named(args[0]).SendMessage(words[0] == "enter" ? "OnTriggerEnter2D" : "OnTriggerExit2D", ColliderOf(args[1]));
                 Settle();
                 break;
             case "stay":

@@ -88,8 +88,6 @@ static class Prefabs
     static T Part<T>(string name, Transform parent, float x, float y) where T : Component =>
         Make.Obj(name, parent, x, y).AddComponent<T>();
 
-    static ParticleSystem Particles(string name, Transform parent, float x, float y) => Part<ParticleSystem>(name, parent, x, y);
-
     /// <summary>
     /// A vehicle: its script on the body (the root's first child), with two wheel joints when it
     /// drives on wheels.
@@ -182,21 +180,24 @@ static class Prefabs
         return cargo;
     }
 
-    static GameObject OilBarrel()
+    static GameObject OilBarrel() => Damageable<OilBarrel>("oil", 0.6f, 0.8f, BaseObject.ObjectType.TYPE_OIL_BARREL).gameObject;
+
+    /// <summary>An object that takes damage: its body, health bar, damage animation and hidden explosion.</summary>
+    static T Damageable<T>(string name, float w, float h, BaseObject.ObjectType type) where T : DamageableObject
     {
-        GameObject oil = Make.Obj("oil");
-        Make.Sprite(oil, 0.6f, 0.8f);
-        var barrel = oil.AddComponent<OilBarrel>();
-        barrel.mainCollider = Make.Box(oil, 0.6f, 0.8f);
-        barrel.objectType = BaseObject.ObjectType.TYPE_OIL_BARREL;
-        barrel.body = oil.AddComponent<Rigidbody2D>();
-        barrel.damageAnimator = oil.AddComponent<Animator>();
-        barrel.audioSource = Make.Audio(oil);
-        barrel.explosion = Make.Obj("explosion", oil.transform, 0, 0, 0, false);
-        GameObject bar = Make.Obj("healthBar", oil.transform, 0, 0.5f);
-        barrel.healthBar = bar.AddComponent<HealthBar>();
-        barrel.healthBar.healthTransform = Make.Obj("health", bar.transform).transform;
-        return oil;
+        GameObject go = Make.Obj(name);
+        Make.Sprite(go, w, h);
+        var o = go.AddComponent<T>();
+        o.mainCollider = Make.Box(go, w, h);
+        o.objectType = type;
+        o.body = go.AddComponent<Rigidbody2D>();
+        o.damageAnimator = go.AddComponent<Animator>();
+        o.audioSource = Make.Audio(go);
+        o.explosion = Make.Obj("explosion", go.transform, 0, 0, 0, false);
+        GameObject bar = Make.Obj("healthBar", go.transform, 0, h / 2 + 0.1f);
+        o.healthBar = bar.AddComponent<HealthBar>();
+        o.healthBar.healthTransform = Make.Obj("health", bar.transform).transform;
+        return o;
     }
 
     static GameObject Boat(string prefabName)
@@ -220,7 +221,7 @@ static class Prefabs
     static GameObject CementTruck(string prefabName)
     {
         var truck = Vehicle<CementTruck>(prefabName, "cementTruck", out GameObject root);
-        truck.cementParticles = Particles("cementParticles", truck.transform, -1.3f, 0);
+        truck.cementParticles = Part<ParticleSystem>("cementParticles", truck.transform, -1.3f, 0);
         return root;
     }
 
@@ -251,7 +252,7 @@ static class Prefabs
     {
         var truck = Vehicle<FireTruck>(prefabName, "fireTruck", out GameObject root);
         truck.armJoint1 = Part<HingeJoint2D>("cannon", truck.transform, 0.6f, 0.8f);
-        truck.waterParticles = Particles("water", truck.armJoint1.transform, 0.6f, 0);
+        truck.waterParticles = Part<ParticleSystem>("water", truck.armJoint1.transform, 0.6f, 0);
         truck.waterAudio = Make.Audio(truck.gameObject);
         return root;
     }
@@ -291,7 +292,7 @@ static class Prefabs
         ladder.armJoint1 = Part<HingeJoint2D>("ladderBase", ladder.transform, 0.4f, 0.8f);
         ladder.slideJoint1 = Part<SliderJoint2D>("ladderTop", ladder.armJoint1.transform, 1.0f, 0.4f);
         ladder.armJoint3 = Part<HingeJoint2D>("nozzle", ladder.slideJoint1.transform, 0.8f, 0.2f);
-        ladder.waterParticles = Particles("water", ladder.armJoint3.transform, 0.4f, 0);
+        ladder.waterParticles = Part<ParticleSystem>("water", ladder.armJoint3.transform, 0.4f, 0);
         ladder.armAudioSource = Make.Audio(ladder.gameObject);
         ladder.waterAudio = Make.Audio(ladder.armJoint3.gameObject);
         return root;
@@ -470,21 +471,11 @@ static class Prefabs
     /// <summary>A car wreck: a damageable object on two wheels, tagged so that a hook takes it.</summary>
     static GameObject CarWreck()
     {
-        GameObject car = Make.Obj("car1");
+        var wreck = Damageable<CarWreck>("car1", 2.0f, 0.8f, BaseObject.ObjectType.TYPE_NONE);
+        GameObject car = wreck.gameObject;
         car.tag = "obj";
-        Make.Sprite(car, 2.0f, 0.8f);
-        var wreck = car.AddComponent<CarWreck>();
-        wreck.mainCollider = Make.Box(car, 2.0f, 0.8f);
-        wreck.objectType = BaseObject.ObjectType.TYPE_NONE;
         wreck.statusWidth = 2.0f;
         wreck.statusHeight = 0.8f;
-        wreck.body = car.AddComponent<Rigidbody2D>();
-        wreck.damageAnimator = car.AddComponent<Animator>();
-        wreck.audioSource = Make.Audio(car);
-        wreck.explosion = Make.Obj("explosion", car.transform, 0, 0, 0, false);
-        GameObject bar = Make.Obj("healthBar", car.transform, 0, 0.6f);
-        wreck.healthBar = bar.AddComponent<HealthBar>();
-        wreck.healthBar.healthTransform = Make.Obj("health", bar.transform).transform;
         wreck.wheel1Joint = car.AddComponent<WheelJoint2D>();
         wreck.wheel2Joint = car.AddComponent<WheelJoint2D>();
         foreach (int i in new[] { 1, 2 })
@@ -533,8 +524,8 @@ static class Prefabs
         sensor.sensor = Make.Box(sensorObject, 1, 1.2f);
         sensor.sensor.isTrigger = true;
         sensor.sensor.offset = new Vector2(0, 0.6f);
-        sensor.fireParticleSystem = Particles("flames", sensorObject.transform, 0, 0);
-        sensor.smokeParticleSystem = Particles("smoke", sensorObject.transform, 0, 1);
+        sensor.fireParticleSystem = Part<ParticleSystem>("flames", sensorObject.transform, 0, 0);
+        sensor.smokeParticleSystem = Part<ParticleSystem>("smoke", sensorObject.transform, 0, 1);
         return fire;
     }
 

@@ -168,12 +168,11 @@ public class MapTests
     public void ClosingTheGoldSkipOrCityPageBringsTheWorldsBack()
     {
         var run = new GameRun("map");
-        foreach (string page in new[] { "BuyNextLevel|GoldSkipController.ClosePage", "CityResources|CityResPageController.CloseResPage" })
+        foreach (var (opener, close) in new[] { ("BuyNextLevel", "GoldSkipController.ClosePage"), ("CityResources", "CityResPageController.CloseResPage") })
         {
-            string[] parts = page.Split('|');
-            run.Do("tap " + parts[0], "wait 2.1");
+            run.Do("tap " + opener, "wait 2.1");
             Assert.False(GameRun.Named("worldsLayer").activeSelf);
-            run.Do("button " + parts[1] + " MapScene.hideLevelSelectionWindow");
+            run.Do("button " + close + " MapScene.hideLevelSelectionWindow");
             Assert.True(GameRun.Named("worldsLayer").activeSelf);
             Assert.True(GameRun.Find<MapScene>().backButton.activeSelf);
         }
