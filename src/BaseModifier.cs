@@ -49,8 +49,9 @@ public abstract class BaseModifier {
 				onModifierStarted();
 			}
 
-			// The step is clamped so the elapsed total lands on duration, not past it.
-			if(this.secondsElapsed+secondsElapsed >= duration)
+			// The step is clamped so the elapsed total lands on duration, not past it; a duration of
+			// -1 has no end to clamp to.
+			if(duration!=-1 && this.secondsElapsed+secondsElapsed >= duration)
 			{
 				secondsElapsed=duration-this.secondsElapsed;
 			}

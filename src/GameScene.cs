@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using TMPro;
@@ -136,14 +137,14 @@ public class GameScene : BaseScene
         Messager.AddListener(GameEvent.SkipThisLevel, handleSkipLevel);
         UnityCallSDK.Instance.SpsIconAd2();
 
-        // Levels are compared as integers here, so "temp" would make int.Parse throw in onStart.
-        if (int.Parse(gameManager.levelToLoad) >= 3)
+        // Levels are compared by the ID that loadLevel gave them, so "temp" counts as 0.
+        if (currentLevelID >= 3)
         {
             UnityCallSDK.Instance.StartADsTimer();
             Debug.Log("打开插屏");
         }     
         // The skip-tips timer only runs for regular levels, not bonus levels with IDs above 1000.
-        if (int.Parse(gameManager.levelToLoad) < 1000)
+        if (currentLevelID < 1000)
         {
             Messager.AddListener(GameEvent.SkipThisLevel, RemoveTipsTimer);
             Messager.AddListener(GameEvent.SkipClose, CalculateTimer);
@@ -154,7 +155,8 @@ public class GameScene : BaseScene
 
     /// <summary>
     /// Removes the same handlers that onStart adds, so a reloaded scene does not get callbacks
-    /// twice through the static Messager.
+    /// twice through the static Messager, and the skip countdown, so it does not fire after the
+    /// level is left.
     /// </summary>
     private void OnDestroy()
     {
@@ -162,6 +164,7 @@ public class GameScene : BaseScene
         Messager.RemoveListener(GameEvent.SkipClose, CalculateTimer);
         Messager.RemoveListener(GameEvent.FinishGame, RemoveTipsTimer);
         Messager.RemoveListener(GameEvent.SkipThisLevel, handleSkipLevel);
+        TimerScheduler.RemoveTimer(m_SkipTimer);
     }
 
     private uint m_SkipTimer;
@@ -186,7 +189,7 @@ public class GameScene : BaseScene
             TimerScheduler.RemoveTimer(m_SkipTimer);
             m_SkipTimer = 0;
         }
-        if (int.Parse(gameManager.levelToLoad) > 16)
+        if (currentLevelID > 16)
         {
             m_SkipTimer = TimerScheduler.AddTimer(90000, 0, ShowTipsPage);
             return;
@@ -513,7 +516,7 @@ public class GameScene : BaseScene
             }
             // The else-if chain releases only the first controller that matches; each finger is
             // bound to one controller at a time.
-            if (touch.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
 
                 if (switchController.getFingerID() == touch.fingerId)
@@ -1095,10 +1098,10 @@ public class GameScene : BaseScene
         RemoveTipsTimer();
         Time.timeScale = 1;
         SceneAnimator.loadLevel(2, .5f, .5f, Color.black);
-        if (int.Parse(gameManager.levelToLoad) > 1000)
+        if (currentLevelID > 1000)
         {
             var eventName = "";
-            switch (int.Parse(gameManager.levelToLoad))
+            switch (currentLevelID)
             {
                 case 1001:
                     eventName = "重新开始奖励关--1";
@@ -1466,9 +1469,8 @@ public class GameScene : BaseScene
 
     private float getFloat(XmlNode value, int pos)
     {
-        // float.Parse uses the current culture, so a decimal point in the file depends on the
-        // device locale being one that reads "." as the decimal separator.
-        return float.Parse(value.Attributes[pos].InnerText);
+        // The files write a decimal point whatever the device locale.
+        return float.Parse(value.Attributes[pos].InnerText, CultureInfo.InvariantCulture);
     }
     
     private bool levelSuitableToAskForRating()

@@ -407,7 +407,8 @@ public class MapScene : BaseScene
                 }
             }
 
-            // Any held touch resets the world buttons, so a drag cancels the pressed look.
+            // A held touch tells every world button that the finger moved; they keep their pressed
+            // look until the release.
             if (Input.GetMouseButton(0))
             {
                 mountains.onFingerMoved();
@@ -416,8 +417,8 @@ public class MapScene : BaseScene
                 city.onFingerMoved();
                 snowland.onFingerMoved();
                 bonus.onFingerMoved();
-                hardcore.onFingerReleased();
-                premium.onFingerReleased();
+                hardcore.onFingerMoved();
+                premium.onFingerMoved();
 
                 Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 Vector2 fingerPos = new Vector2(point.x, point.y);

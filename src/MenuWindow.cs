@@ -151,31 +151,28 @@ public class MenuWindow : MonoBehaviour
    {
       UnityCallSDK.Instance.GameFailed();
       
-      // With a "temp" level the whole failed layout is skipped, not just the skip button.
-      if (this.gameManager.levelToLoad != "temp")
+      // With a "temp" level only the skip button is left out.
+      if (this.gameManager.levelToLoad != "temp" && int.Parse(this.gameManager.levelToLoad) < this.gameManager.worldID * 24)
       {
-         if (int.Parse(this.gameManager.levelToLoad) < this.gameManager.worldID * 24)
-         {
-            prepareSkipText();
+         prepareSkipText();
 
-            if (UnityCallSDK.bTryMode)
-               skip.SetActive(false);
-            else
-               skip.SetActive(true);
-         }
-         
-         back.SetActive(false);
-         
-         this.text.transform.localPosition = new Vector2(0, 1.1f);
-         this.restart.transform.localPosition = new Vector2(1.3f, -1.5f);
-         this.exit.transform.localPosition = new Vector2(-1.3f, -1.5f);
-         this.text.text = this.textLoader.LEVEL_FAILED;
-         this.exit.SetActive(false);
-         this.restart.SetActive(false);
-         Invoke("LevelFaild",2);
-         this.m_gold.SetActive(false);
-         this.m_double.SetActive(false);
+         if (UnityCallSDK.bTryMode)
+            skip.SetActive(false);
+         else
+            skip.SetActive(true);
       }
+      
+      back.SetActive(false);
+      
+      this.text.transform.localPosition = new Vector2(0, 1.1f);
+      this.restart.transform.localPosition = new Vector2(1.3f, -1.5f);
+      this.exit.transform.localPosition = new Vector2(-1.3f, -1.5f);
+      this.text.text = this.textLoader.LEVEL_FAILED;
+      this.exit.SetActive(false);
+      this.restart.SetActive(false);
+      Invoke("LevelFaild",2);
+      this.m_gold.SetActive(false);
+      this.m_double.SetActive(false);
    }
 
    private void LevelFaild()
@@ -211,7 +208,8 @@ public class MenuWindow : MonoBehaviour
    {
       back.SetActive(true);
 
-      if (UnityCallSDK.bTryMode)
+      // Skip is offered on the same levels as in Awake.
+      if (UnityCallSDK.bTryMode || gameManager.levelToLoad == "temp" || int.Parse(gameManager.levelToLoad) >= gameManager.worldID * 24)
       {
          skip.SetActive(false);
       }

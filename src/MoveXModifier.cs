@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Tweens only the x position; y comes from tempPos, which starts at zero.
+/// Tweens only the x position; y and z stay where they are.
 /// </summary>
 public class MoveXModifier : BaseModifier
 {
    private Transform transform;
-   private Vector2 tempPos;
+   private Vector3 tempPos;
    
    public MoveXModifier(Transform transform, float duration, float fromValue, float toValue) : this(transform, duration, fromValue, toValue, EaseLinear.getInstance)
    {
@@ -28,11 +28,9 @@ public class MoveXModifier : BaseModifier
       this.setPosition(value);
    }
 
-   /// <summary>
-   /// Setting the position from tempPos moves the object to y = 0 and z = 0 on every step.
-   /// </summary>
    private void setPosition(float posX)
    {
+      this.tempPos = this.transform.position;
       this.tempPos.x = posX;
       this.transform.position = this.tempPos;
    }

@@ -191,7 +191,8 @@ public class SettingsScene : BaseScene
                 RaycastHit2D hit = Physics2D.Raycast(mousePos2D, worldpoint);
                 Touch touch = Input.GetTouch(i);
 
-                if(hit.transform == null || !Physics2D.Raycast(hit.transform.position, hit.transform.forward))
+                // Only picking a control needs one under the finger; a drag goes on over empty screen.
+                if(currentController == null && (hit.transform == null || !Physics2D.Raycast(hit.transform.position, hit.transform.forward)))
                     continue;
 
                 // A new control can be picked only when nothing is being dragged, and only on a
@@ -254,7 +255,7 @@ public class SettingsScene : BaseScene
                     }
                 }else{
                     //release obstacle if mouse is released
-                    if (touches[i].phase == TouchPhase.Ended){
+                    if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled){
                         currentController.onTouchEnd(touch.fingerId);
                     }
 

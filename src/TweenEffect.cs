@@ -35,7 +35,9 @@ public class TweenEffect : MonoBehaviour
     }
     void OnDisable()
     {
-        // Restores scale after a pulse is cut off midway.
+        // Stops the pulse chain, so enabling again starts only one, and restores scale after a
+        // pulse is cut off midway.
+        transform.DOKill();
         transform.localScale = Vector3.one;
     }
     // Start is called before the first frame update

@@ -41,6 +41,7 @@ public class TweenEffect1 : MonoBehaviour
     void OnDisable()
     {
         this.StopCoroutine("DoTweenEffect");
+        transform.DOKill();
         // Resets to the Min scale, the pose the loop ends each cycle on.
         transform.localScale = new Vector3(m_XMin,m_YMin,1);
     }

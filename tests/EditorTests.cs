@@ -60,7 +60,9 @@ public class EditorTests
         Assert.Equal("temp", GameManager.getInstance.levelToLoad);
         Assert.Equal(2, GameManager.getInstance.worldID);
         Assert.Contains("excavator", GameRun.Find<GameScene>().objectivesText.text);
-        run.Do("place excavator 5 -2", "wait 0.5");
+        run.Do("wait 41");
+        Assert.True(GameRun.Named("skipPage").activeSelf);
+        run.Do("button SkipPagManager.Close", "place excavator 5 -2", "wait 0.5");
         Assert.True(GameRun.Named("traficWindow").activeSelf);
     }
 }

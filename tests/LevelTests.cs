@@ -1,4 +1,5 @@
 // Jobs 8, 9 and 10: playing a level (scene 2), its pause and result windows and its helpers.
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -34,7 +35,14 @@ public class LevelTests
     [Fact]
     public void TheLevelFileBuildsTheLevelAndTheControlsDriveTheVehicles()
     {
-        var run = Level();
+        var run = new GameRun("map");
+        run.Do("tap mountains", "tap level1");
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        run.Do("wait 2");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Equal(new Vector2(-6.4f, 0), GameRun.Find<Ferr2D_Path>().pathVerts[0]);
+
+        run = Level();
         var excavator = GameRun.Find<Excavator>();
         Assert.NotNull(GameRun.Find<DumpTruck>());
         Assert.Equal(2, GameRun.Find<Ferr2D_Path>().pathVerts.Count);
@@ -128,7 +136,9 @@ public class LevelTests
     public void TheWorldsLastLevelAndABonusLevelHaveTheirOwnWindows()
     {
         var run = Level(24);
-        run.Do("place excavator 8 -2", "wait 0.5");
+        run.Do("tap pauseButton");
+        Assert.False(Result.skip.activeSelf);
+        run.Do("back", "place excavator 8 -2", "wait 0.5");
         Assert.Equal(GameManager.getInstance.getTextLoader().LEVEL_WORLD_COMPLETED, Result.text.text);
         Assert.Equal(24, GameManager.getInstance.world1MaxUnlockedLevel);
 

@@ -29,6 +29,17 @@ public class RuleTests
         Assert.True(modifier.isFinished());
         Assert.Equal(1, listener.finished);
         Assert.Equal(1, listener.started);
+
+        var endless = new ScaleModifier(t, -1f, 0f, 2f);
+        endless.onUpdate(0.25f);
+        float first = t.localScale.x;
+        endless.onUpdate(0.25f);
+        Assert.NotEqual(first, t.localScale.x);
+        Assert.False(endless.isFinished());
+
+        t.position = new Vector3(0, 2, 3);
+        new MoveXModifier(t, 1f, 0f, 4f).onUpdate(0.5f);
+        Assert.Equal(new Vector3(2, 2, 3), t.position);
     }
 
     [Fact]

@@ -22,6 +22,8 @@ public class SettingsTests
 
         run.Do("press slider", "move slider -1.6 0", "release");
         Assert.Equal(0.5f, pause.localScale.x, 3);
+        run.Do("press slider", "move slider 0 2", "release", "press help", "move help 0 -1", "wait 0.5", "release");
+        Assert.Equal(1.9f, Control("help").position.y, 2);
 
         run.Do("tap save");
         Assert.Equal(GameManager.getInstance.getTextLoader().CONTROLLERS_SAVED, GameRun.Find<Popup>().text.text);

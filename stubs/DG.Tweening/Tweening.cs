@@ -1,6 +1,6 @@
 // Stand-in for the DOTween package (DG.Tweening): the scale and rotation tweens the scripts start
 // move their value over frames, on scaled time or, with SetUpdate(true), unscaled, and call
-// OnComplete at the end.
+// OnComplete at the end; DOKill stops them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,6 +42,8 @@ namespace DG.Tweening
             running.Add(this);
         }
 
+        internal static int Kill(Transform target) => running.RemoveAll(t => t.target == target);
+
         void Step()
         {
             if (!target)
@@ -76,6 +78,9 @@ namespace DG.Tweening
 
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
             new Tweener(t, () => t.localScale, v => t.localScale = v, new Vector3(t.localScale.x, endValue, t.localScale.z), duration);
+
+        /// <summary>Stops the tweens running on the transform where they are.</summary>
+        public static int DOKill(this Transform t) => Tween.Kill(t);
 
         /// <summary>Turns the local angles, each the short way round.</summary>
         public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration)
