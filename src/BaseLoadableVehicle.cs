@@ -17,6 +17,7 @@ public abstract class BaseLoadableVehicle : BaseWheeledVehicle
 
 	private bool runLoopingAnimation;
 	private bool animationFinished;
+	private Coroutine loopingCoroutine;
 
 	public abstract string getLoadOnVehicleString();
 
@@ -35,17 +36,21 @@ public abstract class BaseLoadableVehicle : BaseWheeledVehicle
 
 	public void startLoopingAnimation()
 	{
-		runLoopingAnimation = true;
-		// Each pass takes ten 0.04 s steps, white to grey and back, so about 0.4 s.
-		StartCoroutine (loopingAnimation ());
+		// The guard keeps repeated calls from starting more than one looping pass.
+		if (!runLoopingAnimation) {
+			runLoopingAnimation = true;
+			// Each pass takes ten 0.04 s steps, white to grey and back, so about 0.4 s.
+			loopingCoroutine = StartCoroutine (loopingAnimation ());
+		}
 	}
 
 	public void  stopLoopingAnimation()
 	{
 		runLoopingAnimation = false;
-		// StopCoroutine gets a new enumerator here, not the running one, so a started pass still
-		// plays out; the colour is reset at once anyway.
-		StopCoroutine (loopingAnimation ());
+		// The running pass is stopped, so it cannot overwrite the white reset.
+		if (loopingCoroutine != null) {
+			StopCoroutine (loopingCoroutine);
+		}
 		loadablePartRenderer.color = Color.white;
 	}
 
@@ -55,7 +60,7 @@ public abstract class BaseLoadableVehicle : BaseWheeledVehicle
 		// previous one ends.
 		if (runLoopingAnimation) {
 			if (animationFinished) {
-				StartCoroutine (loopingAnimation ());
+				loopingCoroutine = StartCoroutine (loopingAnimation ());
 			}
 		}
 	}

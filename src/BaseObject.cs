@@ -37,6 +37,7 @@ public class BaseObject : MonoBehaviour , IGameObject {
 
 	private bool runLoopingAnimation;
 	private bool animationFinished;
+	private Coroutine loopingCoroutine;
 
 	private void Awake ()
 	{
@@ -64,7 +65,7 @@ public class BaseObject : MonoBehaviour , IGameObject {
 		// The guard keeps repeated calls from starting more than one looping pass.
 		if (!runLoopingAnimation) {
 			runLoopingAnimation = true;
-			StartCoroutine (loopingAnimation ());
+			loopingCoroutine = StartCoroutine (loopingAnimation ());
 		}
 	}
 
@@ -72,9 +73,10 @@ public class BaseObject : MonoBehaviour , IGameObject {
 	{
 		if (runLoopingAnimation) {
 			runLoopingAnimation = false;
-			// StopCoroutine is given a new enumerator here, so a pass already running goes on to
-			// its end.
-			StopCoroutine (loopingAnimation ());
+			// The running pass is stopped, so it cannot overwrite the white reset.
+			if (loopingCoroutine != null) {
+				StopCoroutine (loopingCoroutine);
+			}
 			spriteRenderer.color = Color.white;
 		}
 	}
@@ -96,7 +98,7 @@ public class BaseObject : MonoBehaviour , IGameObject {
 	{
 		if (runLoopingAnimation) {
 			if (animationFinished) {
-				StartCoroutine (loopingAnimation ());
+				loopingCoroutine = StartCoroutine (loopingAnimation ());
 			}
 		}
 	}

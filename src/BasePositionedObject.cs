@@ -77,6 +77,12 @@ public class BasePositionedObject : MonoBehaviour ,IGameObject {
 	}
 
 
+	void OnDestroy()
+	{
+		Destroy (ghost);
+		Destroy (status);
+	}
+
 	void createGhost()
 	{
 		// The status and ghost objects are new root objects, not children, so they do not move

@@ -128,5 +128,8 @@ public class BaseTrailer : MonoBehaviour {
 			progress += increment;
 			yield return new WaitForSeconds (0.02f);
 		}
+		mainRenderer.color = Color.white;
+		wheelRenderer1.color = Color.white;
+		wheelRenderer2.color = Color.white;
 	}
 }

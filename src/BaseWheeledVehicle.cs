@@ -85,8 +85,8 @@ public abstract class BaseWheeledVehicle : BaseVehicle {
 
 	protected void handleAcceleration()
 	{
-		// Speed changes by acceleration times deltaTime per frame; idle speed slides toward zero
-		// but can jitter around it.
+		// Speed changes by acceleration times deltaTime per frame; idle speed slides to zero and
+		// rests there.
 		if (accelerationDirection != 0) {
 			if (accelerationDirection == -1) {
 				if (currentSpeed > -maxSpeed) {
@@ -99,9 +99,9 @@ public abstract class BaseWheeledVehicle : BaseVehicle {
 			}
 		} else {
 			if (currentSpeed > 0) {
-				currentSpeed -= acceleration * Time.deltaTime;
+				currentSpeed = Mathf.Max (0, currentSpeed - acceleration * Time.deltaTime);
 			} else {
-				currentSpeed += acceleration * Time.deltaTime;
+				currentSpeed = Mathf.Min (0, currentSpeed + acceleration * Time.deltaTime);
 			}
 		}
 		// Called before the motors are set so subclasses can react to a reverse first.

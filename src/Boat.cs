@@ -84,9 +84,9 @@ public class Boat : BaseVehicle {
 			}
 		} else {
 			if (currentSpeed > 0) {
-				currentSpeed -= acceleration * Time.deltaTime;
+				currentSpeed = Mathf.Max (0, currentSpeed - acceleration * Time.deltaTime);
 			} else {
-				currentSpeed += acceleration * Time.deltaTime;
+				currentSpeed = Mathf.Min (0, currentSpeed + acceleration * Time.deltaTime);
 			}
 		}
 		// Speed is negated, so a positive speed moves the hull left; velocity y is always set to

@@ -89,7 +89,7 @@ public class Bridge : MonoBehaviour {
         // Position must be within 0.05 of the destination on both axes.
         if (Mathf.Abs(destination.x - transform.position.x) <= minDeviation &&
             Mathf.Abs(destination.y - transform.position.y) <= minDeviation &&
-            Mathf.Abs(transform.rotation.z) <= maxRotation)
+            Mathf.Abs(Mathf.DeltaAngle(0f, transform.eulerAngles.z)) <= maxRotation)
         {
             return true;
         }

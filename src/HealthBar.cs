@@ -31,7 +31,7 @@ public class HealthBar : MonoBehaviour
         tempScale = healthTransform.localScale;
         if (tempScale.x > 0)
         {
-            tempScale.x -= percentage;
+            tempScale.x = Mathf.Max(0, tempScale.x - percentage);
             healthTransform.localScale = tempScale;
         }
         else

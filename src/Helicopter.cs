@@ -193,6 +193,8 @@ public class Helicopter : BaseVehicle
     public override void onDeactivateVehicle()
     {
         base.onDeactivateVehicle();
+        controllerDirX = 0;
+        controllerDirY = 0;
         if (lineAudioPlaying)
         {
             lineAudioSource.Stop();

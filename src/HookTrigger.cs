@@ -78,6 +78,7 @@ public class HookTrigger : MonoBehaviour
         GameObject tempObj = new GameObject();
         tempObj.transform.parent = gameObject.transform;
         tempObj.transform.position = gameObject.transform.position;
+        Destroy(tempObj);
 
         if (tempObject != null && tempJoint == null)
         {

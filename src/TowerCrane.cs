@@ -124,6 +124,7 @@ public class TowerCrane : BaseVehicle {
         armJoint1Motor.motorSpeed = 0;
         armJoint1Motor.maxMotorTorque = 5;
         slideJoint1.motor = armJoint1Motor;
+        dirY = 0;
 
         if (armAudioPlaying) {
 

@@ -45,11 +45,9 @@ public class WreckingCrane : BaseWheeledVehicle {
 
         armJoint1.motor = armJoint1Motor;
 
-        // At minimum rope length while raising, the method returns before the sound handling
-        // below.
-        if (dirY == 1 && distanceJoint.distance <= initialRopeDistance) return;
+        // At minimum rope length while raising, the rope is left as it is.
         // Rope changes once per controller call, not per physics step as on the tower crane.
-        distanceJoint.distance += 0.0105f * (-dirY);
+        if (!(dirY == 1 && distanceJoint.distance <= initialRopeDistance)) distanceJoint.distance += 0.0105f * (-dirY);
 
         if (dirX == 0) {
 

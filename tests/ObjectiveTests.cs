@@ -162,6 +162,10 @@ public class FeatureTests
         var part = GameRun.Named("bridgePart1").GetComponent<Bridge>();
         run.Do("place bridgePart1 6.2 -3");
         Assert.True(part.enabled);
+        part.transform.rotation = Quaternion.Euler(0, 0, 30);
+        run.Do("place bridgePart1 6.03 -2.98");
+        Assert.True(part.enabled);
+        part.transform.rotation = Quaternion.Euler(0, 0, -3);
         run.Do("place bridgePart1 6.03 -2.98");
         Assert.False(part.enabled);
         Assert.Equal(new Vector3(6, -3, 0), part.transform.position);

@@ -51,6 +51,20 @@ public class VehicleTests
     }
 
     [Fact]
+    public void AVehicleLeftWhileItsControlIsHeldStopsWhatThatControlDrove()
+    {
+        foreach (var (level, name) in new[] { (13, "Helicopter"), (14, "TowerCrane") })
+        {
+            var run = LevelTests.Level(level);
+            var vehicle = (BaseVehicle)GameRun.Named(name + "Right").transform.GetChild(0).GetComponent(name);
+            run.Do("press padbase 0 -0.6", "button GameScene.handleSwitchVehicle", "wait 0.2");
+            string left = Parts(vehicle);
+            run.Do("wait 1");
+            Assert.Equal(left, Parts(vehicle));
+        }
+    }
+
+    [Fact]
     public void AHookCatchesOnlyWhatIsUnderItAndItsLoadCountsOnceDropped()
     {
         var run = LevelTests.Level(13);
