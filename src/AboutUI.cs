@@ -159,11 +159,11 @@ public class AboutUI : MonoBehaviour
     {
         // Waits for layout so the text heights are final before the panels copy them.
         yield return new WaitForEndOfFrame();
-        RectTransform a = xy.GetComponent<RectTransform>();
+        RectTransform xyTextRect = xy.GetComponent<RectTransform>();
         // Panel height is the text height plus 20, e.g. 300 becomes 320; width is kept.
-        _xyRect.sizeDelta = new Vector2(_xyRect.sizeDelta.x, a.sizeDelta.y + 20);
-        RectTransform b = zc.GetComponent<RectTransform>();
-        _zcRect.sizeDelta = new Vector2(_zcRect.sizeDelta.x, b.sizeDelta.y + 20);
+        _xyRect.sizeDelta = new Vector2(_xyRect.sizeDelta.x, xyTextRect.sizeDelta.y + 20);
+        RectTransform zcTextRect = zc.GetComponent<RectTransform>();
+        _zcRect.sizeDelta = new Vector2(_zcRect.sizeDelta.x, zcTextRect.sizeDelta.y + 20);
     }
     #endregion
 }

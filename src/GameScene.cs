@@ -601,26 +601,26 @@ public class GameScene : BaseScene
 
         //WALL BOTTOM
         GameObject wallBottom = new GameObject("wallBottom");
-        BoxCollider2D collider = wallBottom.AddComponent<BoxCollider2D>();
-        collider.size = new Vector2(6.4f + boundX, 0.01f);
+        BoxCollider2D bottomCollider = wallBottom.AddComponent<BoxCollider2D>();
+        bottomCollider.size = new Vector2(6.4f + boundX, 0.01f);
         wallBottom.transform.position = new Vector2((-6.4f + boundX) / 2, -3.6f);
 
         //WALL TOP
         GameObject wallTop = new GameObject("wallTop");
-        BoxCollider2D collider2 = wallTop.AddComponent<BoxCollider2D>();
-        collider2.size = new Vector2(6.4f + boundX, 0.01f);
+        BoxCollider2D topCollider = wallTop.AddComponent<BoxCollider2D>();
+        topCollider.size = new Vector2(6.4f + boundX, 0.01f);
         wallTop.transform.position = new Vector2((-6.4f + boundX) / 2, boundY);
 
         //WALL LEFT
         GameObject wallLeft = new GameObject("wallLeft");
-        BoxCollider2D collider3 = wallLeft.AddComponent<BoxCollider2D>();
-        collider3.size = new Vector2(0.01f, 3.6f + boundY);
+        BoxCollider2D leftCollider = wallLeft.AddComponent<BoxCollider2D>();
+        leftCollider.size = new Vector2(0.01f, 3.6f + boundY);
         wallLeft.transform.position = new Vector2(-6.4f, (-3.6f + boundY) / 2);
 
         //WALL RIGHT
         GameObject wallRight = new GameObject("wallRight");
-        BoxCollider2D collider4 = wallRight.AddComponent<BoxCollider2D>();
-        collider4.size = new Vector2(0.01f, 3.6f + boundY);
+        BoxCollider2D rightCollider = wallRight.AddComponent<BoxCollider2D>();
+        rightCollider.size = new Vector2(0.01f, 3.6f + boundY);
         wallRight.transform.position = new Vector2(boundX, (-3.6f + boundY) / 2);
 
     }

@@ -125,8 +125,8 @@ public class LevelSelectionWindow : MonoBehaviour
             m_UnlockNNextLevel.SetActive(true);
         }
         
-        string bbb = "打开章节：章节-";
-        string aaa = "";
+        string eventPrefix = "打开章节：章节-";
+        string worldName = "";
         // The title is only set when bMaiDian is true, so a call with false keeps the previous
         // title.
         if (bMaiDian)
@@ -134,38 +134,38 @@ public class LevelSelectionWindow : MonoBehaviour
             switch (m_wordID)
             {
                 case 1:
-                    aaa = "群山之间";
+                    worldName = "群山之间";
                     closeText.text = "群山之间";
                     break;
                 case 2:
-                    aaa = "传奇码头";
+                    worldName = "传奇码头";
                     closeText.text = "传奇码头";
                     break;
                 case 3:
-                    aaa = "城市中心";
+                    worldName = "城市中心";
                     closeText.text = "城市中心";
                     break;
                 case 4:
-                    aaa = "雪域高原";
+                    worldName = "雪域高原";
                     closeText.text = "雪域高原";
                     break;
                 case 5:
-                    aaa = "神秘森林";
+                    worldName = "神秘森林";
                     closeText.text = "神秘森林";
                     break;
                 case 6:
-                    aaa = "隐藏关卡";
+                    worldName = "隐藏关卡";
                     closeText.text = "隐藏关卡";
                     break;
                 case 7:
-                    aaa = "超级硬核";
+                    worldName = "超级硬核";
                     closeText.text = "超级硬核";
                     break;
             }
             // Example for world 2: prefix, then "2-", then that world's name.
-            string a2 = $"{bbb}{worldID}-{aaa}";
-            Debug.Log(a2);
-            UnityCallSDK.U3dCallSDKGameProgress("Game_Word", a2);
+            string eventName = $"{eventPrefix}{worldID}-{worldName}";
+            Debug.Log(eventName);
+            UnityCallSDK.U3dCallSDKGameProgress("Game_Word", eventName);
         }
 
         UnityCallSDK.Instance.CloseBanner();
@@ -219,10 +219,10 @@ public class LevelSelectionWindow : MonoBehaviour
         bonus2.setup(gameManager.bonusLevel2Unlocked);
         bonus3.setup(gameManager.bonusLevel3Unlocked);
 
-        string a2 = $"打开章节：特殊奖励";
-        Debug.Log(a2);
+        string eventName = $"打开章节：特殊奖励";
+        Debug.Log(eventName);
         closeText.text = "特殊奖励";
-        UnityCallSDK.U3dCallSDKGameProgress("Game_Word", a2);
+        UnityCallSDK.U3dCallSDKGameProgress("Game_Word", eventName);
 
         UnityCallSDK.Instance.CloseBanner();
     }

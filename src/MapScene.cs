@@ -211,29 +211,29 @@ public class MapScene : BaseScene
             else if (gameManager.SETTING_LANGUAGE == "sp" || gameManager.SETTING_LANGUAGE == "de" || gameManager.SETTING_LANGUAGE == "tr" || gameManager.SETTING_LANGUAGE == "po")
             {
 
-                 TMP_FontAsset tmP_FontAsset = gameManager.secondaryFont;
-                 mountainsText.font = tmP_FontAsset;
-                 docksText.font = tmP_FontAsset;
-                 cityText.font = tmP_FontAsset;
-                 snowlandText.font = tmP_FontAsset;
-                 forestText.font = tmP_FontAsset;
-                hardcoreText.font = tmP_FontAsset;
-                bonusText.font = tmP_FontAsset;
-                bonusInfoText.font = tmP_FontAsset;
-                premiumText.font = tmP_FontAsset;
+                TMP_FontAsset secondaryFont = gameManager.secondaryFont;
+                mountainsText.font = secondaryFont;
+                docksText.font = secondaryFont;
+                cityText.font = secondaryFont;
+                snowlandText.font = secondaryFont;
+                forestText.font = secondaryFont;
+                hardcoreText.font = secondaryFont;
+                bonusText.font = secondaryFont;
+                bonusInfoText.font = secondaryFont;
+                premiumText.font = secondaryFont;
             }
             else if (gameManager.SETTING_LANGUAGE == "ru")
             {
-                TMP_FontAsset secondaryFont4 = gameManager.secondaryFont;
-                mountainsText.font = secondaryFont4;
-                docksText.font = secondaryFont4;
-                cityText.font = secondaryFont4;
-                snowlandText.font = secondaryFont4;
-                forestText.font = secondaryFont4;
-                bonusText.font = secondaryFont4;
-                hardcoreText.font = secondaryFont4;
-                bonusInfoText.font = secondaryFont4;
-                premiumText.font = secondaryFont4;
+                TMP_FontAsset secondaryFont = gameManager.secondaryFont;
+                mountainsText.font = secondaryFont;
+                docksText.font = secondaryFont;
+                cityText.font = secondaryFont;
+                snowlandText.font = secondaryFont;
+                forestText.font = secondaryFont;
+                bonusText.font = secondaryFont;
+                hardcoreText.font = secondaryFont;
+                bonusInfoText.font = secondaryFont;
+                premiumText.font = secondaryFont;
                 // Russian gets a smaller bonus info font size.
                 bonusInfoText.fontSize = 5f;
             }

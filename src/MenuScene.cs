@@ -340,10 +340,10 @@ public class MenuScene : BaseScene
          Vector3 convertedTouchCoords = Camera.main.ScreenToWorldPoint(Input.mousePosition);
          Vector2 mousePosition = new Vector2(convertedTouchCoords.x, convertedTouchCoords.y);
          // A zero direction makes the raycast a point test for the collider under the cursor.
-         Vector2 vector2D = Vector2.zero;
+         Vector2 direction = Vector2.zero;
          
          // cast a ray from mouse position to calculate what object is under the cursor at this point
-         RaycastHit2D hit = Physics2D.Raycast(mousePosition, vector2D);
+         RaycastHit2D hit = Physics2D.Raycast(mousePosition, direction);
          // While credits are open, any tap not on an object tagged "button" closes them and
          // consumes the tap.
          if (creditsVisible)
@@ -429,14 +429,14 @@ public class MenuScene : BaseScene
          // convert pressing mouse position coordinates to the world coordinates
          Vector3 convertedTouchCoords = Camera.main.ScreenToWorldPoint(Input.mousePosition);
          Vector2 mousePosition = new Vector2(convertedTouchCoords.x, convertedTouchCoords.y);
-         Vector2 vector2D = Vector2.zero;
+         Vector2 direction = Vector2.zero;
 
          // Any release clears the pressed state, even off the button, so the sprite never stays
          // pressed.
          playButtonPressed = false;
          
          // cast a ray from mouse position to calculate what object is under the cursor at this point
-         RaycastHit2D hit = Physics2D.Raycast(mousePosition, vector2D);
+         RaycastHit2D hit = Physics2D.Raycast(mousePosition, direction);
 
          if (hit.collider != null)
          {

@@ -68,14 +68,14 @@ public class ObjectivesWindow : CustomMonoBehaviour
             {
                 
                 //获取点击的位置
-                var cliamPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+                var touchWorldPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                 //创建一个对象模拟不同手指位置(Vector2比Vector3更适合鼠标或者手指的点击位置)
-                Vector2 cliamPos2 = new Vector2(cliamPos.x, cliamPos.y);
+                Vector2 touchPos = new Vector2(touchWorldPos.x, touchWorldPos.y);
                 // A zero direction makes the ray a point test at the touch position.
-                Vector2 temp = Vector2.zero;
+                Vector2 direction = Vector2.zero;
 
                 //申明一个点击射线的对象
-                RaycastHit2D hit = Physics2D.Raycast(cliamPos2, temp);//模拟手指位置，发送射线
+                RaycastHit2D hit = Physics2D.Raycast(touchPos, direction);//模拟手指位置，发送射线
                 Touch touch = Input.GetTouch(i);
                 //检测手指有沒有开始触摸
                 if (touch.phase == TouchPhase.Began)

@@ -186,9 +186,9 @@ public class SettingsScene : BaseScene
             {
                 Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                 Vector2 mousePos2D = new Vector2(mousePos.x, mousePos.y);
-                Vector2 worldpoint = new Vector2(0f, 0f);
+                Vector2 direction = new Vector2(0f, 0f);
                 // A zero direction makes this raycast a point test at the touch position.
-                RaycastHit2D hit = Physics2D.Raycast(mousePos2D, worldpoint);
+                RaycastHit2D hit = Physics2D.Raycast(mousePos2D, direction);
                 Touch touch = Input.GetTouch(i);
 
                 // Only picking a control needs one under the finger; a drag goes on over empty screen.
