@@ -128,10 +128,10 @@ public class AboutUI : MonoBehaviour
     public void Load(string path, string companyName)
     {
         string url = path + companyName;
-        StartCoroutine(GetPhotos(url, "yhxy"));
-        StartCoroutine(GetPhotos(url, "yszc"));
+        StartCoroutine(GetText(url, "yhxy"));
+        StartCoroutine(GetText(url, "yszc"));
     }
-    public IEnumerator GetPhotos(string path, string fileName)
+    public IEnumerator GetText(string path, string fileName)
     {
         string url = path + "/" + fileName + ".txt";
         Debug.Log("info==" + url);

@@ -26,7 +26,7 @@ public class LevelSelectionWindow : MonoBehaviour
 
     public GameObject m_UnlockBtn;
     public GameObject m_UnlockNNextLevel;
-    int m_wordID = 0;
+    int m_worldID = 0;
 
     void Awake()
     {
@@ -77,12 +77,12 @@ public class LevelSelectionWindow : MonoBehaviour
         }
     }
     /// <summary>
-    /// maxEnabledLevel counts the enabled tiles from the first; bMaiDian controls whether the
+    /// maxEnabledLevel counts the enabled tiles from the first; reportProgress controls whether the
     /// world-opened progress event is sent.
     /// </summary>
-    public void displayLevels(int maxEnabledLevel, int worldID, bool bMaiDian = true)
+    public void displayLevels(int maxEnabledLevel, int worldID, bool reportProgress = true)
     {
-        m_wordID = worldID;
+        m_worldID = worldID;
         layerLevels.SetActive(true);
         layerBonus.SetActive(false);
 
@@ -127,11 +127,11 @@ public class LevelSelectionWindow : MonoBehaviour
         
         string eventPrefix = "打开章节：章节-";
         string worldName = "";
-        // The title is only set when bMaiDian is true, so a call with false keeps the previous
-        // title.
-        if (bMaiDian)
+        // The title is only set when reportProgress is true, so a call with false keeps the
+        // previous title.
+        if (reportProgress)
         {
-            switch (m_wordID)
+            switch (m_worldID)
             {
                 case 1:
                     worldName = "群山之间";
@@ -176,7 +176,7 @@ public class LevelSelectionWindow : MonoBehaviour
         Debug.LogError("my专属测试log-----" + gameManager.world1MaxUnlockedLevel);
         int curUnlockLevel = 0;
         // Any world outside 1..7 leaves curUnlockLevel at 0.
-        switch (m_wordID)
+        switch (m_worldID)
         {
             case 1:
                 // The level after the highest unlocked one is the one tried; a stored 5 tries
@@ -202,7 +202,7 @@ public class LevelSelectionWindow : MonoBehaviour
                 curUnlockLevel = gameManager.world7MaxUnlockedLevel + 1;
                 break;
         }
-        gameManager.setLevelWorldID(curUnlockLevel, m_wordID);
+        gameManager.setLevelWorldID(curUnlockLevel, m_worldID);
         UnityCallSDK.bTryMode = true;
         // Scene 2 is the level scene also loaded for a normal level pick.
         SceneAnimator.loadLevel(2, 0.6f, 0.6f, Color.black);
@@ -259,7 +259,7 @@ public class LevelSelectionWindow : MonoBehaviour
                     }
                     else if (hit.collider.CompareTag("unlocklevel"))
                     {
-                        PlayerPrefs.SetInt(PlayerPrefsIDS.CurrentWordID, m_wordID);
+                        PlayerPrefs.SetInt(PlayerPrefsIDS.CurrentWordID, m_worldID);
                         // The world is saved before the SDK call so it can still be read when the
                         // callback runs.
                         UnityCallSDK.Instance.TryNextLevel(() => { TryNextLevel(); });

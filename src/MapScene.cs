@@ -37,7 +37,7 @@ public class MapScene : BaseScene
     bool levelSelectionOpened;
     float mouseSensitivity = 0.01f;
 
-    float yCameraOffset;
+    float xCameraOffset;
 
     uint timer;
 
@@ -46,7 +46,7 @@ public class MapScene : BaseScene
     {
         gameManager = GameManager.getInstance;
         // The pan range widens as the screen gets narrower than a half width of 6.4.
-        yCameraOffset = 6.4f - GameManager.getInstance.screenHalfWidth;
+        xCameraOffset = 6.4f - GameManager.getInstance.screenHalfWidth;
         initText();
         adjustBackButton();
         UnityCallSDK.Instance.CloseBanner();
@@ -63,7 +63,7 @@ public class MapScene : BaseScene
         Vector3 position = transform.position;
         // Pan is limited to x between -offset and 7.6+offset and y between 0 and 3; with offset 1
         // that is -1..8.6.
-        position.x = Mathf.Clamp(position.x, -yCameraOffset, 7.6f + yCameraOffset);
+        position.x = Mathf.Clamp(position.x, -xCameraOffset, 7.6f + xCameraOffset);
         position.y = Mathf.Clamp(position.y, 0, 3);
         transform.position = position;
     }
@@ -95,14 +95,14 @@ public class MapScene : BaseScene
         // Both listeners are removed in OnDestroy; keep the two lists matched so no handler
         // outlives the scene.
         Messager.AddListener(GameEvent.OpenMap, hideLevelSelectionWindow);
-        Messager.AddListener(GameEvent.OpenBuyLevelPage, disPlayGoldSkip);
+        Messager.AddListener(GameEvent.OpenBuyLevelPage, displayGoldSkip);
         OnLineBoxController.Instance.ShowOnLineBox();
     }
 
     private void OnDestroy()
     {
         Messager.RemoveListener(GameEvent.OpenMap, hideLevelSelectionWindow);
-        Messager.RemoveListener(GameEvent.OpenBuyLevelPage, disPlayGoldSkip);
+        Messager.RemoveListener(GameEvent.OpenBuyLevelPage, displayGoldSkip);
     }
 
     /// <summary>
@@ -275,7 +275,7 @@ public class MapScene : BaseScene
         UnityCallSDK.Instance.OpenSelectLevelPanel();
     }
 
-    void disPlayCityResource()
+    void displayCityResource()
     {
         backButton.SetActive(false);
         worldsLayer.SetActive(false);
@@ -287,7 +287,7 @@ public class MapScene : BaseScene
     /// Opened from the map button or from the level window's event, so it also closes that window
     /// and clears the flag.
     /// </summary>
-    void disPlayGoldSkip()
+    void displayGoldSkip()
     {
         backButton.SetActive(false);
         worldsLayer.SetActive(false);
@@ -566,10 +566,10 @@ public class MapScene : BaseScene
                             break;
                         case "CityResources":
                             Debug.Log("my专属测试log-------------城市资讯");
-                            disPlayCityResource();
+                            displayCityResource();
                             break;
                         case "BuyNextLevel":
-                            disPlayGoldSkip();
+                            displayGoldSkip();
                             break;
                         default:
                             break;

@@ -15,12 +15,12 @@ namespace com.zenmevio.constructioncity2 {
         {
             // Orthographic size is half the view height, so doubling gives world height, e.g. 5
             // becomes 10.
-            float orthographicSize = Camera.main.orthographicSize * 2f;
+            float worldScreenHeight = Camera.main.orthographicSize * 2f;
             // Width follows the screen aspect: 10 / 1920 * 1080 = 5.625 units in portrait. The y
             // scale is kept.
-            float scaleX = orthographicSize / (float)Screen.height * (float)Screen.width;
+            float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
             Vector3 scale = sr.transform.localScale;
-            scale.x = scaleX / sr.sprite.bounds.size.x;
+            scale.x = worldScreenWidth / sr.sprite.bounds.size.x;
             scale.z = 0f;
             sr.transform.localScale = scale;
         }
@@ -63,8 +63,8 @@ namespace com.zenmevio.constructioncity2 {
 
 		public static Vector3 getPrefsVector3(string key, Vector3 defaultValue)
 		{
-			string[] keys = PlayerPrefs.GetString(key, defaultValue.x.ToString(CultureInfo.InvariantCulture) + "," + defaultValue.y.ToString(CultureInfo.InvariantCulture) + "," + defaultValue.z.ToString(CultureInfo.InvariantCulture)).Split(',');
-			return new Vector3(float.Parse(keys[0], CultureInfo.InvariantCulture), float.Parse(keys[1], CultureInfo.InvariantCulture), float.Parse(keys[2], CultureInfo.InvariantCulture));
+			string[] values = PlayerPrefs.GetString(key, defaultValue.x.ToString(CultureInfo.InvariantCulture) + "," + defaultValue.y.ToString(CultureInfo.InvariantCulture) + "," + defaultValue.z.ToString(CultureInfo.InvariantCulture)).Split(',');
+			return new Vector3(float.Parse(values[0], CultureInfo.InvariantCulture), float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture));
 		}
 	}
 }
