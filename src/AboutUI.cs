@@ -141,7 +141,6 @@ public class AboutUI : MonoBehaviour
         // error.
         if (w.isDone)
         {
-            url = w.text;
             switch (fileName)
             {
                 case "yhxy":

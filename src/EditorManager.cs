@@ -203,7 +203,6 @@ public class EditorManager {
         /// </summary>
         public string generateXMLLine()
         {
-            string xmlLine = "";
             if(objectiveType == EditorObjectiveType.CONNECT_TRAILER)
             {
                 return "<o n=\"0\" v=\"" + vehicle.getID() + "\"/>\n";
@@ -245,7 +244,7 @@ public class EditorManager {
                 return "<o n=\"9\" ids=\"" + getObjectsString() + "\"/>\n";
             }
 
-            return xmlLine;
+            return "";
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using com.zenmevio.constructioncity2;
-using static UnityEngine.GraphicsBuffer;
 using Random = System.Random;
 
 public class GameScene : BaseScene
@@ -360,9 +359,9 @@ public class GameScene : BaseScene
             adjustToScreenWidth(pauseButton, pauseButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +0.2f);
             // Left-edge buttons are spaced 0.9 apart on top of the 0.3 margin: 1.1, 2.0 and 2.9,
             // with pause sitting alone at 0.2.
-            adjustToScreenWidth(helpButton, helpButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(0.8f+.3f));
-            adjustToScreenWidth(switchButton, switchButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(1.7f + .3f));
-            adjustToScreenWidth(destroyButton, destroyButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(2.6f + .3f));
+            adjustToScreenWidth(helpButton, helpButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(0.8f + controllerOffsetX));
+            adjustToScreenWidth(switchButton, switchButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(1.7f + controllerOffsetX));
+            adjustToScreenWidth(destroyButton, destroyButton.GetComponent<SpriteRenderer>().bounds, -1, -1, +(2.6f + controllerOffsetX));
         }
     }
 
@@ -387,14 +386,13 @@ public class GameScene : BaseScene
         if (Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++) {
-            var touchVec = Input.GetTouch(i);
+            Touch touch = Input.GetTouch(i);
 
-            Vector3 touchPosition = Camera.main.ScreenToWorldPoint(touchVec.position);
+            Vector3 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
             Vector2 rayPosition = new Vector2(touchPosition.x, touchPosition.y);
             Vector2 beamDirection = Vector2.zero;
 
             RaycastHit2D hit = Physics2D.Raycast(rayPosition, beamDirection);
-            Touch touch = Input.GetTouch(i);
             if (touch.phase == TouchPhase.Began)
             {
                 // Hits are ignored while an SDK mask is shown. The zero-direction raycast picks

@@ -94,7 +94,7 @@ public class SettingsScene : BaseScene
         // $1, $2 and $3 are placeholders in the localized text. $3 becomes a line break.
         originalText = originalText.Replace("$1","<color=yellow>保存</color>");
         originalText = originalText.Replace("$2","<color=yellow>默认</color>");
-        originalText = originalText.Replace("$3", "<br>");;
+        originalText = originalText.Replace("$3", "<br>");
         text.text = Regex.Unescape(originalText);
     }
 

@@ -346,12 +346,6 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine
-{
-    /// <summary>A GPU buffer; GameScene imports its members and uses none.</summary>
-    public sealed class GraphicsBuffer { }
-}
-
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On }

@@ -27,7 +27,7 @@ namespace com.zenmevio.constructioncity2 {
         public static void ResizeSpriteToScreen(SpriteRenderer sr)
         {
             float worldScreenHeight = Camera.main.orthographicSize * 2f;
-            float worldScreenWidth  = worldScreenHeight / (float)Screen.height * (float)Screen.width;
+            float worldScreenWidth  = worldScreenHeight / Screen.height * Screen.width;
             // Stretches both axes independently, so the sprite's aspect ratio is not kept.
             sr.transform.localScale = new Vector3(worldScreenWidth  / sr.sprite.bounds.size.x,
                                                   worldScreenHeight / sr.sprite.bounds.size.y,
