@@ -219,8 +219,8 @@ public abstract class BaseVehicle : MonoBehaviour {
 	/// <summary>
 	/// Called when vehicle is destroyed
 	/// </summary>
-	/// <param name="exlopededObjectID">Exloped object I.</param>
-	public virtual void onObjectDestroyed(int exlopededObjectID)
+	/// <param name="explodedObjectID">Exploded object ID.</param>
+	public virtual void onObjectDestroyed(int explodedObjectID)
 	{}
 
 	/// <summary>

@@ -36,8 +36,8 @@ public class CementTruck : BaseWheeledVehicle {
     private void setCementParicleEnabled(bool enabled) {
         // The emission module is a struct handle. Setting enabled on it applies to the particle
         // system itself.
-        var zaEmission = cementParticles.emission;
-        zaEmission.enabled = enabled;
+        var emission = cementParticles.emission;
+        emission.enabled = enabled;
     }
 
     public override int setSpeed() {

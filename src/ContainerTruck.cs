@@ -101,9 +101,9 @@ public class ContainerTruck : BaseWheeledVehicle {
     /// <summary>
     /// Forwards the destroyed object's ID to the hook trigger.
     /// </summary>
-    public override void onObjectDestroyed(int exlopededObjectID)
+    public override void onObjectDestroyed(int explodedObjectID)
     {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     /// <summary>

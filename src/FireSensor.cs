@@ -29,7 +29,7 @@ public class FireSensor : MonoBehaviour
     private Vector2 tempSize = new Vector2();
 
 
-    private float timeSinceWaterContact = 0f;
+    private float lastWaterContactTime = 0f;
     private float secondsElapsed = 0f;
     private bool extinguished = false;
 
@@ -44,9 +44,8 @@ public class FireSensor : MonoBehaviour
     {
         if (!extinguished)
         {
-            // Holds regrowth until three seconds after the last hit; timeSinceWaterContact stores
-            // the time of that hit, not an elapsed time.
-            if (Time.time - timeSinceWaterContact >= 3.0f)
+            // Holds regrowth until three seconds after the last hit.
+            if (Time.time - lastWaterContactTime >= 3.0f)
             {
                 secondsElapsed += Time.deltaTime;
                 if (secondsElapsed > this.increaseFireEverySeconds)
@@ -67,15 +66,15 @@ public class FireSensor : MonoBehaviour
             this.reduceFire();
             hitCounter = 0;
         }
-        timeSinceWaterContact = Time.time;
+        lastWaterContactTime = Time.time;
     }
 
     private void reduceFire()
     {
         // Fire and smoke share one rate curve, so both fade together.
-        var ff = new ParticleSystem.MinMaxCurve(startRate -= 1.5f);
-        fireEmission.rate = ff;
-        smokeEmission.rate = ff;
+        var emissionRate = new ParticleSystem.MinMaxCurve(startRate -= 1.5f);
+        fireEmission.rate = emissionRate;
+        smokeEmission.rate = emissionRate;
 
         tempOffset = sensor.offset;
         // Offset moves half as far as the size shrinks, which keeps the bottom edge of the sensor
@@ -108,9 +107,9 @@ public class FireSensor : MonoBehaviour
         // size.
         if (this.fireLevel < 20)
         {
-            var ff = new ParticleSystem.MinMaxCurve(startRate += 1.5f);
-            fireEmission.rate = ff;
-            smokeEmission.rate = ff;
+            var emissionRate = new ParticleSystem.MinMaxCurve(startRate += 1.5f);
+            fireEmission.rate = emissionRate;
+            smokeEmission.rate = emissionRate;
             tempOffset = sensor.offset;
             tempOffset.y += 0.03f;
             sensor.offset = tempOffset;

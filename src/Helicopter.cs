@@ -22,9 +22,9 @@ public class Helicopter : BaseVehicle
 
     public override void onAwake()
     {
-        GameObject tempObj2 = new GameObject();
-        tempObj2.transform.parent = gameObject.transform;
-        tempObj2.transform.localPosition = body.centerOfMass;
+        GameObject centerOfMassObject = new GameObject();
+        centerOfMassObject.transform.parent = gameObject.transform;
+        centerOfMassObject.transform.localPosition = body.centerOfMass;
     }
 
     public override void onStart()
@@ -175,9 +175,9 @@ public class Helicopter : BaseVehicle
         return VehicleType.HELICOPTER;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID)
+    public override void onObjectDestroyed(int explodedObjectID)
     {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override string getDriveVehicleString()

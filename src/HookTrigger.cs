@@ -8,8 +8,8 @@ public class HookTrigger : MonoBehaviour
     public int connectedObjectID;
     private bool collideConnected = true;
     private GameScene gameScene;
-    private GameObject tempObject;
-    private HingeJoint2D tempJoint;
+    private GameObject objectInReach;
+    private HingeJoint2D hookJoint;
     private BaseWheeledVehicle baseVehicle;
 
 
@@ -26,7 +26,7 @@ public class HookTrigger : MonoBehaviour
     {
         if (coll.gameObject.CompareTag("obj") || coll.gameObject.CompareTag("tnt"))
         {
-            tempObject = coll.gameObject;
+            objectInReach = coll.gameObject;
         }
     }
 
@@ -34,23 +34,23 @@ public class HookTrigger : MonoBehaviour
     {
         if (coll.gameObject.CompareTag("obj") || coll.gameObject.CompareTag("tnt"))
         {
-            tempObject = null;
+            objectInReach = null;
         }
     }
 
     public void catchObject()
     {
-        tempJoint = gameObject.transform.parent.gameObject.AddComponent<HingeJoint2D>();
+        hookJoint = gameObject.transform.parent.gameObject.AddComponent<HingeJoint2D>();
 
-        tempJoint.connectedBody = tempObject.GetComponent<Rigidbody2D>();
-        tempJoint.anchor = new Vector2(0, anchorDifference);
-        Vector3 tempInvers = tempObject.transform.InverseTransformPoint(gameObject.transform.TransformPoint(0, 0, 0));
-        tempJoint.connectedAnchor = new Vector2(tempInvers.x, tempInvers.y);
-        tempJoint.useLimits = useLimits;
-        tempJoint.enableCollision = collideConnected;
-        tempObject.GetComponent<BaseObject>().onCatched();
+        hookJoint.connectedBody = objectInReach.GetComponent<Rigidbody2D>();
+        hookJoint.anchor = new Vector2(0, anchorDifference);
+        Vector3 hookPointOnObject = objectInReach.transform.InverseTransformPoint(gameObject.transform.TransformPoint(0, 0, 0));
+        hookJoint.connectedAnchor = new Vector2(hookPointOnObject.x, hookPointOnObject.y);
+        hookJoint.useLimits = useLimits;
+        hookJoint.enableCollision = collideConnected;
+        objectInReach.GetComponent<BaseObject>().onCatched();
         audioSource.Play();
-        connectedObjectID = tempObject.transform.GetInstanceID();
+        connectedObjectID = objectInReach.transform.GetInstanceID();
         gameScene.hookedObjects.Add(connectedObjectID);
         if (baseVehicle != null)
         {
@@ -61,8 +61,8 @@ public class HookTrigger : MonoBehaviour
 
     public void dropObject()
     {
-        Destroy(tempJoint);
-        tempJoint = null;
+        Destroy(hookJoint);
+        hookJoint = null;
         gameScene.hookedObjects.Remove(connectedObjectID);
         connectedObjectID = 0;
         audioSource.Play();
@@ -80,12 +80,12 @@ public class HookTrigger : MonoBehaviour
         tempObj.transform.position = gameObject.transform.position;
         Destroy(tempObj);
 
-        if (tempObject != null && tempJoint == null)
+        if (objectInReach != null && hookJoint == null)
         {
             catchObject();
             gameScene.setCatchControllerTexturePressed(true);
         }
-        else if (tempJoint != null)
+        else if (hookJoint != null)
         {
             dropObject();
             gameScene.setCatchControllerTexturePressed(false);
@@ -97,9 +97,9 @@ public class HookTrigger : MonoBehaviour
         if (connectedObjectID == destroyedObjectID)
         {
 
-            Destroy(tempJoint);
-            tempJoint = null;
-            tempObject = null;
+            Destroy(hookJoint);
+            hookJoint = null;
+            objectInReach = null;
             connectedObjectID = 0;
             gameScene.setCatchControllerTexturePressed(false);
             if (baseVehicle != null)
@@ -113,7 +113,7 @@ public class HookTrigger : MonoBehaviour
     {
         if (gameScene != null)
         {
-            gameScene.setCatchControllerTexturePressed(tempJoint != null);
+            gameScene.setCatchControllerTexturePressed(hookJoint != null);
         }
     }
 

@@ -18,7 +18,7 @@ public class HydraulicBraker : BaseWheeledVehicle
     float sliderJointLowerTranslation;
     bool armAudioPlaying;
     bool drillAudioPlaying;
-    int temp;
+    int drillStepCount;
 
     public override void onAwake()
     {
@@ -88,7 +88,7 @@ public class HydraulicBraker : BaseWheeledVehicle
 
     public override void onUpDownControllerChanged(float y)
     {
-        if (temp > 1)
+        if (drillStepCount > 1)
         {
             if (armJoint3.jointTranslation >= sliderJointLowerTranslation)
             {
@@ -100,9 +100,9 @@ public class HydraulicBraker : BaseWheeledVehicle
                 armJoint3Motor.motorSpeed = 3f;
                 armJoint3.motor = armJoint3Motor;
             }
-            temp = 0;
+            drillStepCount = 0;
         }
-        temp++;
+        drillStepCount++;
 
         if (!drillAudioPlaying)
         {

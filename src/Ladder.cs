@@ -100,7 +100,7 @@ public class Ladder : BaseWheeledVehicle
         return VehicleType.TELE_CRANE;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID)
+    public override void onObjectDestroyed(int explodedObjectID)
     {
 
     }
@@ -158,8 +158,8 @@ public class Ladder : BaseWheeledVehicle
 
     void setWaterParicleEnabled(bool enabled)
     {
-        ParticleSystem.EmissionModule temp = waterParticles.emission;
-        temp.enabled = enabled;
+        ParticleSystem.EmissionModule emission = waterParticles.emission;
+        emission.enabled = enabled;
     }
 
     public override void onCatchButtonPressed()

@@ -161,12 +161,12 @@ public class ObjectivesManager
         
 		if (objectsMap.ContainsKey(type))
 		{
-			objectsMap[type].addObjekt(o);			
+			objectsMap[type].addObject(o);			
 		}
 		else
 		{
 			SameTypeObjectsHolder sameTypeObjectsHolder = new SameTypeObjectsHolder();
-			sameTypeObjectsHolder.addObjekt(o);
+			sameTypeObjectsHolder.addObject(o);
 			objectsMap.Add(type, sameTypeObjectsHolder);
 		}
 	}
@@ -227,7 +227,7 @@ public class ObjectivesManager
 			this.objects = new List<BasePositionedObject>();
 		}
 
-		public void addObjekt(BasePositionedObject o)
+		public void addObject(BasePositionedObject o)
 		{
 			objects.Add(o);
 			objectsCount++;

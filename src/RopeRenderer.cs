@@ -8,7 +8,7 @@ public class RopeRenderer {
 
     DistanceJoint2D distanceJoint;
     GameObject vehicle;
-    GameObject a, b;
+    GameObject armConnector, hookConnector;
     Transform arm, hook;
     float armAnchorX, armAnchorY;
     float hookAnchorX, hookAnchorY;
@@ -56,15 +56,15 @@ public class RopeRenderer {
         hookAnchorX = distanceJoint.connectedAnchor.x;
         hookAnchorY = distanceJoint.connectedAnchor.y;
 
-        a = new GameObject("armConnector");
-        a.transform.parent = arm;
+        armConnector = new GameObject("armConnector");
+        armConnector.transform.parent = arm;
         // x offsets are mirrored by -direction, so with direction 1 the connector sits at arm.x −
         // anchorX. The offsets are in world units and ignore the parts' scale.
-        a.transform.position = new Vector3(arm.position.x + (armAnchorX * -direction), arm.position.y + armAnchorY, 0);
+        armConnector.transform.position = new Vector3(arm.position.x + (armAnchorX * -direction), arm.position.y + armAnchorY, 0);
 
-        b = new GameObject("hookConnector");
-        b.transform.parent = hook;
-        b.transform.position = new Vector3(hook.position.x + (hookAnchorX * -direction), hook.position.y + hookAnchorY, 0);
+        hookConnector = new GameObject("hookConnector");
+        hookConnector.transform.parent = hook;
+        hookConnector.transform.position = new Vector3(hook.position.x + (hookAnchorX * -direction), hook.position.y + hookAnchorY, 0);
     }
 
 	public void setMaterial(Material material){
@@ -76,7 +76,7 @@ public class RopeRenderer {
     /// </summary>
     public void updateRope()
     {
-        lineRenderer.SetPosition(0, a.transform.position);
-        lineRenderer.SetPosition(1, b.transform.position);
+        lineRenderer.SetPosition(0, armConnector.transform.position);
+        lineRenderer.SetPosition(1, hookConnector.transform.position);
     }
 }

@@ -155,9 +155,9 @@ public class SelfLoader : BaseLoadableVehicle
         return VehicleType.SELF_LOADER;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID)
+    public override void onObjectDestroyed(int explodedObjectID)
     {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override string getDriveVehicleString(){

@@ -130,8 +130,8 @@ public class TelescopicCrane : BaseWheeledVehicle {
         return VehicleType.TELE_CRANE;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID) {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+    public override void onObjectDestroyed(int explodedObjectID) {
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override string getDriveVehicleString() {

@@ -98,8 +98,8 @@ public class TowTruck : BaseWheeledVehicle {
         return VehicleType.TOW_TRUCK;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID) {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+    public override void onObjectDestroyed(int explodedObjectID) {
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override string getDriveVehicleString() {

@@ -111,8 +111,8 @@ public class TowerCrane : BaseVehicle {
         return VehicleType.TOWER_CRANE;
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID) {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+    public override void onObjectDestroyed(int explodedObjectID) {
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override string getDriveVehicleString() {

@@ -13,7 +13,7 @@ public class TrailerConnectionSensor : MonoBehaviour {
 
     private GameScene gameScene;
     private BaseTrailer trailer;
-    private HingeJoint2D tempJoint;
+    private HingeJoint2D trailerJoint;
     private bool connected;
 
     private void Start() {
@@ -63,10 +63,10 @@ public class TrailerConnectionSensor : MonoBehaviour {
     private void connectTrailer() {
 
         // Joint is added to the truck body, with anchors in each body's local space.
-        tempJoint = truck.getMainGameObject().AddComponent<HingeJoint2D>();
-        tempJoint.connectedBody = trailer.getMainBody();
-        tempJoint.anchor = transform.localPosition;
-        tempJoint.connectedAnchor = trailer.getSensorLocalPos();
+        trailerJoint = truck.getMainGameObject().AddComponent<HingeJoint2D>();
+        trailerJoint.connectedBody = trailer.getMainBody();
+        trailerJoint.anchor = transform.localPosition;
+        trailerJoint.connectedAnchor = trailer.getSensorLocalPos();
         connected = true;
 
         gameScene.setCatchControllerTexturePressed(true);
@@ -77,8 +77,8 @@ public class TrailerConnectionSensor : MonoBehaviour {
 
     private void disconnectTrailer() {
         // Destroy is deferred to frame end, but clearing the reference now stops a second removal.
-        Destroy(tempJoint);
-        tempJoint = null;
+        Destroy(trailerJoint);
+        trailerJoint = null;
         connected = false;
 
         gameScene.setCatchControllerTexturePressed(false);

@@ -106,8 +106,8 @@ public class TrashTruck : BaseLoadableVehicle {
         hookTrigger.onCatchButtonPressed();
     }
 
-    public override void onObjectDestroyed(int exlopededObjectID) {
-        hookTrigger.onObjectDestroyed(exlopededObjectID);
+    public override void onObjectDestroyed(int explodedObjectID) {
+        hookTrigger.onObjectDestroyed(explodedObjectID);
     }
 
     public override void onDeleteSelf() {
