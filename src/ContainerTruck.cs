@@ -19,7 +19,7 @@ public class ContainerTruck : BaseWheeledVehicle {
             armAudioSource.mute = true;
         }
         // Hands the hook trigger the scene and this truck.
-        hookTrigger.passGameManager(gameScene, this);
+        hookTrigger.passGameScene(gameScene, this);
         hookTrigger.setCollideConnected(false);
     }
 

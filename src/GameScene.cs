@@ -690,7 +690,7 @@ public class GameScene : BaseScene
         o.setPositionedObjectRef(bpo);
         bpo.setDestination(getFloat(value, 3), getFloat(value, 4));
         objects.Add(o);
-        objectivesManager.addPossitionedObject(bpo);
+        objectivesManager.addPositionedObject(bpo);
 
         if (name.Equals("oil") || name.Equals("car1"))
         {
@@ -1280,7 +1280,7 @@ public class GameScene : BaseScene
                     case "info":
                         float boundX = getFloat(childrenNode, 0);
                         float boundY = getFloat(childrenNode, 1);
-                        smoothCamera2D.SetBoundX(boundX, boundY);
+                        smoothCamera2D.SetBounds(boundX, boundY);
                         createPhysicalBounds(boundX, boundY);
                         break;
                     case "terr":

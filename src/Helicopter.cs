@@ -35,7 +35,7 @@ public class Helicopter : BaseVehicle
             lineAudioSource.mute = true;
         }
         rope = new RopeRenderer(distanceJoint, gameObject, 0f, "black", direction);
-        hookTrigger.passGameManager(gameScene, null);
+        hookTrigger.passGameScene(gameScene, null);
 
     }
 

@@ -152,10 +152,10 @@ public class ObjectivesManager
 	}
 
 	//----------------------------------------------------------------------------
-	//Possitioned objects and stuff
+	//Positioned objects and stuff
 	//----------------------------------------------------------------------------
 
-	public void addPossitionedObject(BasePositionedObject o)
+	public void addPositionedObject(BasePositionedObject o)
     {
         BaseObject.ObjectType type = o.objectType;
         

@@ -7,10 +7,10 @@ public class PauseController : BaseController
     SpriteRenderer spriteRenderer;
     Color tempColor;
 
-    public PauseController(GameObject helpButton, GameScene gameScene)
+    public PauseController(GameObject pauseButton, GameScene gameScene)
     {
         this.gameScene = gameScene;
-        spriteRenderer = helpButton.GetComponent<SpriteRenderer>();
+        spriteRenderer = pauseButton.GetComponent<SpriteRenderer>();
         // Every handler sets full alpha from the colour captured here, so the button stays opaque
         // whatever its scene colour.
         tempColor = spriteRenderer.color;

@@ -56,7 +56,7 @@ public class SelfLoader : BaseLoadableVehicle
         // The starting rope length is the limit for reeling in: a positive lineDir never shortens
         // the rope once it is already shorter than this.
         initialRopeDistance = distanceJoint.distance;
-        hookTrigger.passGameManager(gameScene, this);
+        hookTrigger.passGameScene(gameScene, this);
     }
 
     public override void onUpdate()

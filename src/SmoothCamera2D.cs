@@ -71,7 +71,7 @@ public class SmoothCamera2D {
             }
         }
 
-        // boundX and boundY stay 0 until SetBoundX is called.
+        // boundX and boundY stay 0 until SetBounds is called.
         var destX = Mathf.Clamp(destination.x, initialX, boundX);
         var destY = Mathf.Clamp(destination.y, 0, boundY);
         destination = new Vector3(destX, destY, destination.z);
@@ -110,7 +110,7 @@ public class SmoothCamera2D {
     /// Turns the level extent into a limit for the camera centre by taking off half the screen. A
     /// width of 40 with a half width of 6.4 gives 33.6.
     /// </summary>
-    public void SetBoundX(float x, float y) {
+    public void SetBounds(float x, float y) {
         boundX = x - GameManager.getInstance.screenHalfWidth;
         boundY = y - GameManager.getInstance.screenHalfHeight;
     }

@@ -43,7 +43,7 @@ public class TelescopicCrane : BaseWheeledVehicle {
         rope = new RopeRenderer(distanceJoint, gameObject, 0, "black", direction);
         // The starting rope length is the limit for reeling in.
         initialRopeDistance = distanceJoint.distance;
-        hookTrigger.passGameManager(gameScene, this);
+        hookTrigger.passGameScene(gameScene, this);
     }
 
     public override void onUpdate() {

@@ -28,7 +28,7 @@ public class TowTruck : BaseWheeledVehicle {
 
         // Passes itself to the hook, which the crane does not.
         rope = new RopeRenderer(distanceJoint, gameObject, 20.0f, "black", direction);
-        hookTrigger.passGameManager(gameScene, this);
+        hookTrigger.passGameScene(gameScene, this);
     }
 
     public override void onUpdate() {

@@ -41,7 +41,7 @@ public class TowerCrane : BaseVehicle {
 
         // The crane passes null instead of itself, unlike the tow truck and trash truck.
         rope = new RopeRenderer(distanceJoint, gameObject, 0.0f, "black", direction);
-        hookTrigger.passGameManager(gameScene, null);
+        hookTrigger.passGameScene(gameScene, null);
         // A hook body left asleep would ignore distance changes made in FixedUpdate.
         distanceJoint.GetComponent<Rigidbody2D>().sleepMode = RigidbodySleepMode2D.NeverSleep;
     }

@@ -26,7 +26,7 @@ public class TrashTruck : BaseLoadableVehicle {
         }
 
         // Passes itself to the hook trigger, like the tow truck.
-        hookTrigger.passGameManager(gameScene, this);
+        hookTrigger.passGameScene(gameScene, this);
     }
 
     public override void onUpdate() { }
