@@ -101,7 +101,7 @@ public class BaseTrailer : MonoBehaviour {
 	public virtual void deleteSelf()
 	{
 		// Destroys only the trailer object, unlike BaseVehicle, which destroys its parent.
-		Destroy (gameObject.gameObject);
+		Destroy (gameObject);
 	}
 
 	/// <summary>

@@ -105,7 +105,7 @@ public class Boat : BaseVehicle {
 		armJoint1.motor = armJoint1Motor;
 
 		// The second arm uses the negated horizontal input, at 40 per unit of input.
-		armJoint2Motor.motorSpeed = (0-dirX)*40;
+		armJoint2Motor.motorSpeed = -dirX * 40;
 		armJoint2Motor.maxMotorTorque = 40;
 		armJoint2.motor = armJoint2Motor;
 

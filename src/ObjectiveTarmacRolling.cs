@@ -29,9 +29,7 @@ public class ObjectiveTarmacRolling : BaseObjective
 		{
 			updates = 0;
 			
-			bool allTarmacRolled = this.allTarmacRolled();
-			
-			if (allTarmacRolled)
+			if (allTarmacRolled())
 			{
 				// Animations are stopped here because onFinished does nothing.
 				setObjectsLoopingAnimationRunning(false);

@@ -227,7 +227,7 @@ public class ParallaxBackground : MonoBehaviour
         {
             // orthographicSize is half the view height, so screenWidth is half the view width. For
             // example, 5 × 16/9 ≈ 8.89.
-            float aspectRatio = (float)Screen.width / (float)Screen.height;
+            float aspectRatio = (float)Screen.width / Screen.height;
             float orthographicHeight = Camera.main.orthographicSize;
             screenWidth = orthographicHeight * aspectRatio;
             mainCamera = Camera.main;
@@ -242,7 +242,7 @@ public class ParallaxBackground : MonoBehaviour
             tempPos.x += extentsX;
             parallaxObject.transform.position = tempPos;
 
-            clone = Instantiate(parallaxObject) as GameObject;
+            clone = Instantiate(parallaxObject);
             tempPos.x -= (extentsX * 2);
             clone.transform.position = tempPos;
             // The clone shares the original's parent, so both tiles live under the same hierarchy.

@@ -58,8 +58,8 @@ public class TelescopicCrane : BaseWheeledVehicle {
         if (lineAudioPlaying) {
             // Positive input shortens the rope, but only while it is at least its starting length.
             // Negative input lengthens it, and the code sets no limit on that.
-            if (lineDir > 0 && distanceJoint.distance < initialRopeDistance) { } else {
-                distanceJoint.distance += 0.01f * (0 - lineDir);
+            if (!(lineDir > 0 && distanceJoint.distance < initialRopeDistance)) {
+                distanceJoint.distance += 0.01f * -lineDir;
             }
         }
     }
