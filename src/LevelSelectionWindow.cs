@@ -26,7 +26,7 @@ public class LevelSelectionWindow : MonoBehaviour
 
     public GameObject m_UnlockBtn;
     public GameObject m_UnlockNNextLevel;
-    int m_worldID = 0;
+    int m_wordID = 0;
 
     void Awake()
     {
@@ -82,7 +82,7 @@ public class LevelSelectionWindow : MonoBehaviour
     /// </summary>
     public void displayLevels(int maxEnabledLevel, int worldID, bool reportProgress = true)
     {
-        m_worldID = worldID;
+        m_wordID = worldID;
         layerLevels.SetActive(true);
         layerBonus.SetActive(false);
 
@@ -131,7 +131,7 @@ public class LevelSelectionWindow : MonoBehaviour
         // previous title.
         if (reportProgress)
         {
-            switch (m_worldID)
+            switch (m_wordID)
             {
                 case 1:
                     worldName = "群山之间";
@@ -176,7 +176,7 @@ public class LevelSelectionWindow : MonoBehaviour
         Debug.LogError("my专属测试log-----" + gameManager.world1MaxUnlockedLevel);
         int curUnlockLevel = 0;
         // Any world outside 1..7 leaves curUnlockLevel at 0.
-        switch (m_worldID)
+        switch (m_wordID)
         {
             case 1:
                 // The level after the highest unlocked one is the one tried; a stored 5 tries
@@ -202,7 +202,7 @@ public class LevelSelectionWindow : MonoBehaviour
                 curUnlockLevel = gameManager.world7MaxUnlockedLevel + 1;
                 break;
         }
-        gameManager.setLevelWorldID(curUnlockLevel, m_worldID);
+        gameManager.setLevelWorldID(curUnlockLevel, m_wordID);
         UnityCallSDK.bTryMode = true;
         // Scene 2 is the level scene also loaded for a normal level pick.
         SceneAnimator.loadLevel(2, 0.6f, 0.6f, Color.black);
@@ -259,7 +259,7 @@ public class LevelSelectionWindow : MonoBehaviour
                     }
                     else if (hit.collider.CompareTag("unlocklevel"))
                     {
-                        PlayerPrefs.SetInt(PlayerPrefsIDS.CurrentWordID, m_worldID);
+                        PlayerPrefs.SetInt(PlayerPrefsIDS.CurrentWordID, m_wordID);
                         // The world is saved before the SDK call so it can still be read when the
                         // callback runs.
                         UnityCallSDK.Instance.TryNextLevel(() => { TryNextLevel(); });
