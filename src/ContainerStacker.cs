@@ -42,7 +42,6 @@ public class ContainerStacker : BaseWheeledVehicle {
 
     public override void onDigitalControllerChanged(float dirX, float dirY) {
 
-        // For example, dirY 1 with direction 1 gives 10.
         armJoint1Motor.motorSpeed = dirY * 10f * direction;
         armJoint1Motor.maxMotorTorque = 1000f;
         armJoint1.motor = armJoint1Motor;
